@@ -1,0 +1,120 @@
+using System;
+using System.Collections.Generic;
+using System.Threading;
+using Com.Garnolix.Pos.Client.Logger;
+
+namespace Com.Garnolix.Pos.Client.Concurrency
+{
+    internal sealed class BackgroundConcurrencyWorker
+    {
+        public delegate void TaskProc();
+
+        private readonly int _concurrency;
+        private readonly object _syncRoot = new object();
+        private readonly AutoResetEvent _autoResetEvent = new AutoResetEvent(true);
+        private readonly bool _isBackground;
+        private readonly Queue<TaskProc> _tasks = new Queue<TaskProc>();
+        private bool _done;
+        private bool _started;
+        private Thread[] _threads;
+
+        public BackgroundConcurrencyWorker(int concurrency = 1, bool immediateStartup = false, string name = "",
+            bool isBackground = false)
+        {
+            _concurrency = concurrency;
+            _isBackground = isBackground;
+            if (immediateStartup)
+            {
+                Start();
+            }
+
+            Name = string.IsNullOrEmpty(name) ? DateTime.Now.ToString("yyyyMMddHHmmss") : name;
+        }
+
+        public TimeSpan WaitTimeSpan { get; set; } = TimeSpan.FromSeconds(10);
+        public event TaskProc OnWaitTimeout;
+
+        public string Name { get; }
+
+        public void Start()
+        {
+            if (_started) return;
+            _started = true;
+            _threads = new Thread[_concurrency];
+
+            for (var i = 0; i != _concurrency; i++)
+            {
+                _threads[i] = new Thread(ThreadProc) {IsBackground = _isBackground};
+                _threads[i].Start();
+            }
+        }
+
+        public void Stop()
+        {
+            if (!_started) return;
+            _done = true;
+            ClearAllTasks();
+            _started = false;
+            _autoResetEvent.Close();
+        }
+
+        private void ThreadProc()
+        {
+            while (!_done)
+            {
+                if (!_autoResetEvent.WaitOne(WaitTimeSpan))
+                {
+                    OnWaitTimeout?.Invoke();
+                    continue;
+                }
+
+                while (true)
+                {
+                    if (!PopTask(out var proc)) break;
+                    try
+                    {
+                        proc();
+                    }
+                    catch (Exception ex)
+                    {
+                        HkPosClientLogger.Instance.Warning($"执行任务时发生异常，{ex}，本次异常将忽略");
+                    }
+                }
+
+                _autoResetEvent.Reset();
+            }
+        }
+
+        public void EnqueueTask(TaskProc proc)
+        {
+            lock (_syncRoot)
+            {
+                _tasks.Enqueue(proc);
+                _autoResetEvent.Set();
+            }
+        }
+
+        private bool PopTask(out TaskProc proc)
+        {
+            lock (_syncRoot)
+            {
+                if (_tasks.Count == 0)
+                {
+                    proc = null;
+                    return false;
+                }
+
+                proc = _tasks.Dequeue();
+                return true;
+            }
+        }
+
+        public void ClearAllTasks()
+        {
+            lock (_syncRoot)
+            {
+                _tasks.Clear();
+            }
+        }
+    }
+}

@@ -1,0 +1,523 @@
+/*
+ * Keeps one Thrift binary-protocol TCP connection to the second-screen report service and pushes
+ * cart, clock, payment, member, advertising-image, scale-config and offline-state updates over it.
+ * Each public report method turns a POS entity into the matching Thrift DTO using the private
+ * converters, reopens the socket if it has dropped, and makes one service call. CreateClient must
+ * run before anything is sent. Every exception is logged through ClientLoggerEvent and then tears
+ * the connection down with Dispose. After that, sends are skipped quietly until CreateClient runs
+ * again. The public IsOpen flag is set by CreateClient, cleared by Dispose, and combined with the
+ * ping result.
+ */
+using System;
+using System.Collections.Generic;
+using System.Net.Sockets;
+using System.Resources;
+using Com.Garnolix.Pos.Entity;
+using Thrift.Protocol;
+using Thrift.Transport;
+
+namespace Com.Garnolix.Pos.Client.ThriftLink
+{
+    public class FbPosClient
+    {
+        /// <summary>
+        /// Backing field for the process-wide instance, created on the first read of Instance.
+        /// </summary>
+        private static FbPosClient _instance;
+
+        public static FbPosClient Instance => _instance ?? (_instance = new FbPosClient());
+
+        /// <summary>
+        /// The socket and the Thrift client built on it are replaced together by CreateClient and
+        /// nulled together by Dispose; every sending method checks _transport for null and skips
+        /// the call when it is null.
+        /// </summary>
+        private TSocket _transport;
+        private FbPosReportService.Client _client;
+        /// <summary>
+        /// Receives every diagnostic line from this class, including error messages and the
+        /// teardown notice; when nobody subscribes, messages are dropped.
+        /// </summary>
+        public event Action<string> ClientLoggerEvent;
+
+        /// <summary>
+        /// Starts true, is set back to true by CreateClient and is cleared by Dispose;
+        /// PosPingReport reports the link as up only while this is true.
+        /// </summary>
+        public bool IsOpen = true;
+        private FbPosClient()
+        {
+        }
+
+        /// <summary>
+        /// Builds a new socket and client and tries to connect at once. The TSocket timeout is 1000
+        /// ms. Send is limited to 500 ms and receive to 1000 ms, set on both the TcpClient and its
+        /// underlying Socket. If Open throws, CatchExceptionLogger runs Dispose, so the method
+        /// returns with IsOpen false and no transport.
+        /// </summary>
+        public void CreateClient(string ip, int port)
+        {
+            // Set before connecting so that a successful open leaves the flag true; a failed open
+            // clears it again through Dispose.
+            IsOpen = true;
+            _transport = new TSocket(ip, port, 1 * 1000);
+            _transport.TcpClient.SendTimeout = 500;
+            _transport.TcpClient.ReceiveTimeout = 1000;
+            _transport.TcpClient.Client.SendTimeout = 500;
+            _transport.TcpClient.Client.ReceiveTimeout = 1000;
+            TProtocol protocol = new TBinaryProtocol(_transport);
+            _client = new FbPosReportService.Client(protocol);
+            try
+            {
+                _transport.Open();
+            }
+            catch (Exception ex)
+            {
+                CatchExceptionLogger("CreateClient", ex);
+            }
+        }
+
+        /// <summary>
+        /// Closes the socket before disposing it, then nulls both fields so that later report calls
+        /// see _transport as null and send nothing. Calling it twice does no harm because every
+        /// access is null-conditional.
+        /// </summary>
+        public void Dispose()
+        {
+            IsOpen = false;
+            _transport?.Close();
+            _transport?.Dispose();
+            _transport = null;
+            _client?.Dispose();
+            _client = null;
+            ClientLoggerEvent?.Invoke("***销毁客户端，释放资源(内存回收)***");
+        }
+
+        /// <summary>
+        /// Maps the entity enum to the Thrift enum one value at a time; any value not listed falls
+        /// back to Add. The other converters work the same way, each with its own default value.
+        /// </summary>
+        private FbPosCashierReportType ConvertToFbPosCashierReport(Com.Garnolix.Pos.Entity.PosCashierReportType report)
+        {
+            FbPosCashierReportType fbPosCashierReportType = FbPosCashierReportType.Add;
+            switch (report)
+            {
+                case Com.Garnolix.Pos.Entity.PosCashierReportType.Add:
+                    fbPosCashierReportType = FbPosCashierReportType.Add;
+                    break;
+                case Com.Garnolix.Pos.Entity.PosCashierReportType.Removed:
+                    fbPosCashierReportType = FbPosCashierReportType.Removed;
+                    break;
+                case Com.Garnolix.Pos.Entity.PosCashierReportType.Clear:
+                    fbPosCashierReportType = FbPosCashierReportType.Clear;
+                    break;
+                case Com.Garnolix.Pos.Entity.PosCashierReportType.Modify:
+                    fbPosCashierReportType = FbPosCashierReportType.Modify;
+                    break;
+                case Com.Garnolix.Pos.Entity.PosCashierReportType.AddList:
+                    fbPosCashierReportType = FbPosCashierReportType.AddList;
+                    break;
+            }
+            return fbPosCashierReportType;
+        }
+        /// <summary>
+        /// Values other than ByQuantity and ByWeight fall back to ByQuantity.
+        /// </summary>
+        private FbPosMerchandiseValuationType ConvertToFbPosMerchandiseValuationType(Com.Garnolix.Pos.Entity.PosMerchandiseValuationType valuationType)
+        {
+            FbPosMerchandiseValuationType fbPosMerchandiseValuationType = FbPosMerchandiseValuationType.ByQuantity;
+            switch (valuationType)
+            {
+                case Com.Garnolix.Pos.Entity.PosMerchandiseValuationType.ByQuantity:
+                    fbPosMerchandiseValuationType = FbPosMerchandiseValuationType.ByQuantity;
+                    break;
+                case Com.Garnolix.Pos.Entity.PosMerchandiseValuationType.ByWeight:
+                    fbPosMerchandiseValuationType = FbPosMerchandiseValuationType.ByWeight;
+                    break;
+            }
+            return fbPosMerchandiseValuationType;
+        }
+        private FbPosGoodsDTO ConvertToFbPosGoodsDto(Com.Garnolix.Pos.Entity.PosGoods goods)
+        {
+            return new FbPosGoodsDTO()
+            {
+                Name = goods.Name,
+                GoodsId = goods.GoodsId,
+                SkuGuid = goods.SkuGuid,
+                SingleRealSaleAmount = goods.SingleRealSaleAmount == null ? 0 : Convert.ToDouble(goods.SingleRealSaleAmount),
+                SingleShouldSaleAmount = goods.SingleShouldSaleAmount == null ? 0 : Convert.ToDouble(goods.SingleShouldSaleAmount),
+                Unit = goods.Unit,
+                Quantity = goods.Quantity == null ? 0 : Convert.ToDouble(goods.Quantity),
+                TotalAmount = goods.TotalAmount == null ? 0 : Convert.ToDouble(goods.TotalAmount),
+                MemberPrice = goods.MemberPrice == null ? 0 : Convert.ToDouble(goods.MemberPrice),
+                IsMemberPrice = goods.IsMemberPrice,
+                ValuationType = ConvertToFbPosMerchandiseValuationType(goods.ValuationType),
+                GoodsImage = goods.GoodsImage,
+                IsResort = goods.IsResort
+            };
+        }
+
+        /// <summary>
+        /// Sends one cart change. The DTO carries the amount actually paid plus the goods payload
+        /// that fits the change type.
+        /// </summary>
+        public void PosCashierReport(Com.Garnolix.Pos.Entity.PosCashierReportEntity entity)
+        {
+            try
+            {
+                var dto = new FbPosCashierReportDTO()
+                {
+                    RealPayTotalAmount = entity.RealPayTotalAmount == null ? 0 : Convert.ToDouble(entity.RealPayTotalAmount),
+                    CashierReportType = ConvertToFbPosCashierReport(entity.CashierReportType)
+                };
+                // AddList sends the whole entity.GoodsList, which must be non-null. Clear sends no
+                // goods. Add, Removed and Modify send the single entity.Goods. For example, a
+                // Clear entity goes out with only RealPayTotalAmount and the type set.
+                if (entity.CashierReportType == Com.Garnolix.Pos.Entity.PosCashierReportType.AddList)
+                {
+                    dto.GoodsList = new List<FbPosGoodsDTO>();
+                    entity.GoodsList.ForEach(s => dto.GoodsList.Add(ConvertToFbPosGoodsDto(s)));
+                }
+                else if(entity.CashierReportType != Com.Garnolix.Pos.Entity.PosCashierReportType.Clear)
+                {
+                    dto.Goods = ConvertToFbPosGoodsDto(entity.Goods);
+                }
+
+                // Same send pattern as every other report method: skip when there is no client,
+                // reopen a closed socket, then call. Any failure here also runs Dispose.
+                if (_transport != null)
+                {
+                    if (!_transport.IsOpen)
+                    {
+                        _transport.Open();
+                    }
+                    _client?.PosCashierReport(dto);
+                }
+            }
+            catch (Exception ex)
+            {
+                CatchExceptionLogger("PosCashierReport", ex);
+            }
+        }
+        /// <summary>
+        /// Unlisted values fall back to Visible.
+        /// </summary>
+        private FbPosCurrentTimeReportType ConvertToFbPosCurrentTimeReport(Com.Garnolix.Pos.Entity.PosCurrentTimeReportType report)
+        {
+            FbPosCurrentTimeReportType fbPosCashierReportType = FbPosCurrentTimeReportType.Visible;
+            switch (report)
+            {
+                case Com.Garnolix.Pos.Entity.PosCurrentTimeReportType.Visible:
+                    fbPosCashierReportType = FbPosCurrentTimeReportType.Visible;
+                    break;
+                case Com.Garnolix.Pos.Entity.PosCurrentTimeReportType.Hidden:
+                    fbPosCashierReportType = FbPosCurrentTimeReportType.Hidden;
+                    break;
+            }
+            return fbPosCashierReportType;
+        }
+        /// <summary>
+        /// Sends whether the clock is shown, together with the time as a millisecond count from
+        /// ConvertDateTimeToLong.
+        /// </summary>
+        public void PosCurrentTimeReport(Com.Garnolix.Pos.Entity.PosCurrentTimeReportEntity entity)
+        {
+            try
+            {
+                var dto = new FbPosCurrentTimeReportDTO
+                {
+                    CurrentTimeReportType = ConvertToFbPosCurrentTimeReport(entity.CurrentTimeReportType),
+                    Time = ConvertDateTimeToLong(entity.Time)
+                };
+                // Logs the local time next to the number actually sent, so the conversion can be
+                // checked in the log.
+                ClientLoggerEvent?.Invoke($"{entity.Time:yyyy-MM-dd HH:mm:ss}--{dto.Time}");
+                if (_transport != null)
+                {
+                    if (!_transport.IsOpen)
+                    {
+                        _transport.Open();
+                    }
+                    _client?.PosCurrentTimeReport(dto);
+                }
+            }
+            catch (Exception ex)
+            {
+                CatchExceptionLogger("PosCurrentTimeReport", ex);
+            }
+        }
+
+        /// <summary>
+        /// Produces milliseconds since 1970-01-01 taken as local time. The elapsed ticks are
+        /// counted in 100 ns units, and cutting the last four decimal digits equals integer
+        /// division by 10000. Example: one second after the epoch is 10000000 ticks, which becomes
+        /// "1000", meaning 1000 ms.
+        /// </summary>
+        private long ConvertDateTimeToLong(DateTime dt)
+        {
+            const int time = 1970;
+            DateTime timeStampStartTime = TimeZone.CurrentTimeZone.ToLocalTime(new DateTime(time, 1, 1));
+            TimeSpan toNow = dt.Subtract(timeStampStartTime);
+            long timeStamp = toNow.Ticks;
+            timeStamp = long.Parse(timeStamp.ToString().Substring(0, timeStamp.ToString().Length -4));
+            return timeStamp;
+        }
+        /// <summary>
+        /// Unlisted values fall back to OverTime.
+        /// </summary>
+        private FbPosSettlementReportType ConvertToFbPosSettlementReport(Com.Garnolix.Pos.Entity.PosSettlementReportType report)
+        {
+            FbPosSettlementReportType fbPosCashierReportType = FbPosSettlementReportType.OverTime;
+            switch (report)
+            {
+                case Com.Garnolix.Pos.Entity.PosSettlementReportType.Success:
+                    fbPosCashierReportType = FbPosSettlementReportType.Success;
+                    break;
+                case Com.Garnolix.Pos.Entity.PosSettlementReportType.Fail:
+                    fbPosCashierReportType = FbPosSettlementReportType.Fail;
+                    break;
+                case Com.Garnolix.Pos.Entity.PosSettlementReportType.OverTime:
+                    fbPosCashierReportType = FbPosSettlementReportType.OverTime;
+                    break;
+                case Com.Garnolix.Pos.Entity.PosSettlementReportType.Paying:
+                    fbPosCashierReportType = FbPosSettlementReportType.Paying;
+                    break;
+                case Com.Garnolix.Pos.Entity.PosSettlementReportType.WaitingForSettlement:
+                    fbPosCashierReportType = FbPosSettlementReportType.WaitingForSettlement;
+                    break;
+            }
+            return fbPosCashierReportType;
+        }
+        public void PosSettlementReport(Com.Garnolix.Pos.Entity.PosSettlementReportEntity entity)
+        {
+            try
+            {
+                var dto = new FbPosSettlementReportDTO()
+                {
+                    IsMemberCharge = entity.IsMemberCharge,
+                    ActuallyAmount = entity.ActuallyAmount == null ? 0 : Convert.ToDouble(entity.ActuallyAmount),
+                    ShouldTotalAmount = entity.ShouldTotalAmount == null ? 0 : Convert.ToDouble(entity.ShouldTotalAmount),
+                    SettlementReportType = ConvertToFbPosSettlementReport(entity.SettlementReportType),
+                    DiscountValue = Convert.ToDouble(entity.DiscountValue),
+                    SettlementPageShowMemberBalanceDiscout = entity.SettlementPageShowMemberBalanceDiscout
+                };
+                if (_transport != null)
+                {
+                    if (!_transport.IsOpen)
+                    {
+                        _transport.Open();
+                    }
+                    _client?.PosSettlementReport(dto);
+                }
+            }
+            catch (Exception ex)
+            {
+                CatchExceptionLogger("PosSettlementReport", ex);
+            }
+        }
+        /// <summary>
+        /// Unlisted values fall back to CloseQRCode.
+        /// </summary>
+        private FbPosMemberReportType ConvertToFbPosMemberReport(Com.Garnolix.Pos.Entity.PosMemberReportType report)
+        {
+            FbPosMemberReportType fbPosCashierReportType = FbPosMemberReportType.CloseQRCode;
+            switch (report)
+            {
+                case Com.Garnolix.Pos.Entity.PosMemberReportType.InputMemberInfo:
+                    fbPosCashierReportType = FbPosMemberReportType.InputMemberInfo;
+                    break;
+                case Com.Garnolix.Pos.Entity.PosMemberReportType.CancelMemberInfo:
+                    fbPosCashierReportType = FbPosMemberReportType.CancelMemberInfo;
+                    break;
+                case Com.Garnolix.Pos.Entity.PosMemberReportType.CloseQRCode:
+                    fbPosCashierReportType = FbPosMemberReportType.CloseQRCode;
+                    break;
+                case Com.Garnolix.Pos.Entity.PosMemberReportType.ShowQRCode:
+                    fbPosCashierReportType = FbPosMemberReportType.ShowQRCode;
+                    break;
+            }
+            return fbPosCashierReportType;
+        }
+        /// <summary>
+        /// Sends the member's QR string, name, phone and balance; a null balance is sent as 0.
+        /// </summary>
+        public void PosMemberReport(Com.Garnolix.Pos.Entity.PosMemberReportEntity entity)
+        {
+            try
+            {
+                var dto = new FbPosMemberReportDTO()
+                {
+                    MemberQrCodeStr = entity.MemberQrCodeStr,
+                    Name = entity.Name,
+                    MemberPhone = entity.MemberPhone,
+                    Balanbce = entity.Balanbce == null ? 0 : Convert.ToDouble(entity.Balanbce),
+                    MemberReportType = ConvertToFbPosMemberReport(entity.MemberReportType),
+                };
+                if (_transport != null)
+                {
+                    if (!_transport.IsOpen)
+                    {
+                        _transport.Open();
+                    }
+                    _client?.PosMemberReport(dto);
+                }
+            }
+            catch (Exception ex)
+            {
+                CatchExceptionLogger("PosMemberReport", ex);
+            }
+
+        }
+        /// <summary>
+        /// Unlisted values fall back to Open.
+        /// </summary>
+        private FbPosDisplayImageReportType ConvertToFbPosDisplayImageReportType(Com.Garnolix.Pos.Entity.PosDisplayImageReportType report)
+        {
+            FbPosDisplayImageReportType fbPosCashierReportType = FbPosDisplayImageReportType.Open;
+            switch (report)
+            {
+                case Com.Garnolix.Pos.Entity.PosDisplayImageReportType.Close:
+                    fbPosCashierReportType = FbPosDisplayImageReportType.Close;
+                    break;
+                case Com.Garnolix.Pos.Entity.PosDisplayImageReportType.Open:
+                    fbPosCashierReportType = FbPosDisplayImageReportType.Open;
+                    break;
+            }
+            return fbPosCashierReportType;
+        }
+        /// <summary>
+        /// Sends the advertising image list and carousel settings; a null SwiperSpeed becomes 0 and
+        /// any other value is converted with Convert.ToInt32.
+        /// </summary>
+        public void PosDisplayImageReport(Com.Garnolix.Pos.Entity.PosDisplayImageReportEntity entity)
+        {
+            try
+            {
+                var dto = new FbPosDisplayImageReportDTO()
+                {
+                    Size = entity.Size,
+                    SwiperSpeed = entity.SwiperSpeed == null ? 0 : Convert.ToInt32(entity.SwiperSpeed),
+                    ImgList = entity.ImgList,
+                    UpdateTimeStr = entity.UpdateTimeStr,
+                    DisplayImageReportType = ConvertToFbPosDisplayImageReportType(entity.DisplayImageReportType),
+                };
+                if (_transport != null)
+                {
+                    if (!_transport.IsOpen)
+                    {
+                        _transport.Open();
+                    }
+                    _client?.PosDisplayImageReport(dto);
+                }
+            }
+            catch (Exception ex)
+            {
+                CatchExceptionLogger("PosDisplayImageReport", ex);
+            }
+
+        }
+        /// <summary>
+        /// Checks whether the link is alive. When isPing is false it returns false without touching
+        /// the socket.
+        /// </summary>
+        public bool PosPingReport(bool isPing)
+        {
+            try
+            {
+                bool isOpen = false;
+                if (isPing)
+                {
+                    // The reopen and the PosPing call run on a thread-pool delegate, so a socket
+                    // that hangs cannot block the caller for longer than the 500 ms wait below.
+                    Action action = () =>
+                    {
+                        if (_transport != null)
+                        {
+                            if (!_transport.IsOpen)
+                            {
+                                _transport.Open();
+                            }
+                            if (_client != null)
+                            {
+                                isOpen = _client.PosPing();
+                            }
+                        }
+                    };
+                    var timeOut = action.BeginInvoke(null, null);
+                    // Waits at most 500 ms; if the ping has not finished by then, isOpen is still
+                    // false and the link is reported as down.
+                    timeOut.AsyncWaitHandle.WaitOne(500);
+                }
+                // The link counts as up only if the service answered true in time and Dispose has
+                // not run since the last CreateClient.
+                return isOpen && IsOpen;
+            }
+            catch (Exception ex)
+            {
+                CatchExceptionLogger("PosPingReport", ex);
+                return false;
+            }
+        }
+
+        /// <summary>
+        /// Sends only the offline flag, with no DTO.
+        /// </summary>
+        public void PosIsOffLine(bool isOffLine)
+        {
+            try
+            {
+                if (_transport != null)
+                {
+                    if (!_transport.IsOpen)
+                    {
+                        _transport.Open();
+                    }
+                    _client?.PosIsOffLine(isOffLine);
+                }
+            }
+            catch (Exception ex)
+            {
+                CatchExceptionLogger("PosIsOffLine", ex);
+            }
+        }
+
+        /// <summary>
+        /// Shared by every method: it logs the method name and exception message, then disposes the
+        /// whole connection. Any single failed call therefore cuts off all later sends until
+        /// CreateClient runs again.
+        /// </summary>
+        private void CatchExceptionLogger(string memthod, Exception ex)
+        {
+            ClientLoggerEvent?.Invoke($"FbPosClient-{memthod} error：{ex.Message}");
+            Dispose();
+        }
+
+        /// <summary>
+        /// Sends the scale display settings, copying three fields without changing them.
+        /// </summary>
+        public void PosConfigReport(PosConfigReportEntity entity)
+        {
+            try
+            {
+                var dto = new FbPosConfigReportDTO()
+                {
+                    ShowScaleWeightNumber = entity.ShowScaleWeightNumber,
+                    ScaleWeightUnit = entity.ScaleWeightUnit,
+                    CustomeAlwaysShowScale = entity.CustomeAlwaysShowScale
+                };
+                if (_transport != null)
+                {
+                    if (!_transport.IsOpen)
+                    {
+                        _transport.Open();
+                    }
+                    _client?.PosConfigReport(dto);
+                }
+            }
+            catch (Exception ex)
+            {
+                CatchExceptionLogger("PosConfigReport", ex);
+            }
+        }
+    }
+}

@@ -1,0 +1,82 @@
+using System.ComponentModel;
+using System.Drawing;
+using System.Net;
+using System.Runtime.InteropServices;
+using System.Windows.Interop;
+using System.Windows.Media;
+using System.Windows.Media.Imaging;
+using System.Windows;
+
+namespace Com.Garnolix.Pos.Common
+{
+    public class ImageConverterUtil
+    {
+        [DllImport("gdi32.dll", SetLastError = true)]
+        private static extern bool DeleteObject(System.IntPtr hObject);
+
+        public static ImageSource ChangeBitmapToImageSource(Bitmap bitmap)
+        {
+            var hBitmap = bitmap.GetHbitmap();
+            var wpfBitmap = Imaging.CreateBitmapSourceFromHBitmap(
+                hBitmap, System.IntPtr.Zero, Int32Rect.Empty,
+                BitmapSizeOptions.FromEmptyOptions());
+
+            if (!DeleteObject(hBitmap))
+            {
+                throw new Win32Exception();   
+            }
+
+            return wpfBitmap;
+        }
+
+        public static System.Windows.Media.Imaging.BitmapSource ChangeBitmapToBitmapSource(Bitmap bmp)
+        {
+            System.Windows.Media.Imaging.BitmapSource source;
+            try
+            {
+                source = Imaging.CreateBitmapSourceFromHBitmap(bmp.GetHbitmap(), System.IntPtr.Zero,
+                System.Windows.Int32Rect.Empty,
+                System.Windows.Media.Imaging.BitmapSizeOptions.FromEmptyOptions());
+            }
+            catch
+            {
+                source = null;
+            }
+
+            return source;
+        }
+
+        public ImageSource ChangeIconToImageSource(Icon icon)
+        {
+            var iconBitmap = System.Windows.Interop.Imaging.CreateBitmapSourceFromHIcon(
+                icon.Handle, 
+                System.Windows.Int32Rect.Empty,
+                System.Windows.Media.Imaging.BitmapSizeOptions.FromEmptyOptions());
+            return iconBitmap;
+        }
+
+        /// <summary>
+        ///  保存图片至本地
+        /// </summary>
+        /// <param name="url">图片URL</param>
+        /// <param name="path">图片本地存储路径</param>
+        public static void SaveUrlImage(string url, string path)
+        {
+            HttpWebRequest request = (HttpWebRequest) WebRequest.Create(url);
+
+            request.ServicePoint.Expect100Continue = false;
+            request.Method = "GET";
+            request.KeepAlive = true;
+            request.ContentType = "image/*";
+
+            HttpWebResponse response = (HttpWebResponse) request.GetResponse();
+            using (var responseStream = response.GetResponseStream())
+            {
+                if (responseStream != null)
+                {
+                    System.Drawing.Image.FromStream(responseStream).Save(path);
+                }
+            }
+        }
+    }
+}

@@ -1,0 +1,23 @@
+using System.Diagnostics.CodeAnalysis;
+
+namespace Com.Garnolix.Pos.Entity
+{
+    [SuppressMessage("ReSharper", "InconsistentNaming")]
+    public enum PosSettlementReportType
+    {
+        // 支付成功
+        Success = 1, 
+    
+        // 支付失败
+        Fail = 2,
+
+        // 支付失败 - 超时
+        OverTime = 3,
+
+        // 支付中
+        Paying = 4,
+
+        // 待结算
+        WaitingForSettlement = 5
+    }
+}

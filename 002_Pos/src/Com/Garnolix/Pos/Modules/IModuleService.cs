@@ -1,0 +1,8 @@
+namespace Com.Garnolix.Pos.Modules
+{
+    public interface IModuleService
+    {
+        void Start();
+        void Stop();
+    }
+}
