@@ -373,7 +373,7 @@ namespace Prometheus.Configuration
                     //保存
                     if (keyValuePair.Value != null)
                     {
-                        _configLoaders[key].Save(keyValuePair.Value.ToString());
+                        _configLoaders[key].Save(JsonConvert.SerializeObject(keyValuePair.Value));
                     }
                 }
             }

@@ -60,7 +60,7 @@ namespace Prometheus.Configuration.ConfigLoader
 
         public override void Save(string configItem)
         {
-            var data = Serialize(configItem);
+            var data = System.Text.Encoding.UTF8.GetBytes(configItem);
             using (var fs = new FileStream(ConfigPath, FileMode.Create))
             {
                 fs.Write(data, 0, data.Length);

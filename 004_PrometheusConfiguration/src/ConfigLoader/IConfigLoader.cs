@@ -30,4 +30,16 @@ namespace Prometheus.Configuration.ConfigLoader
 
         void Save();
     }
+
+    /// <summary>
+    /// 配置加载器：负责ConfigItem对象的保存和加载
+    /// </summary>
+    public interface IConfigLoader
+    {
+        void Save<T>(T config) where T : ConfigItem;
+
+        void Save(string config);
+
+        T Load<T>() where T : ConfigItem;
+    }
 }
