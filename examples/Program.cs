@@ -1,6 +1,9 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Threading;
+using Com.Garnolix.Pos.Client;
+using Com.Garnolix.Pos.Entity;
 using Com.Obberex.Prometheus.Foundation.EventBus;
 using Prometheus.Configuration;
 using Prometheus.Configuration.ConfigLoader;
@@ -23,8 +26,11 @@ namespace Examples
             {
                 case "config" when args.Length > 1:
                     return Config(args[1]);
+                case "sdk" when args.Length > 2:
+                    return Sdk(args[1], args[2]);
                 default:
                     Console.WriteLine("usage: Examples.exe config <file.yml>");
+                    Console.WriteLine("       Examples.exe sdk <http|thrift> <endpoint>");
                     return 2;
             }
         }
@@ -44,6 +50,29 @@ namespace Examples
             received.Wait(5000);
             Console.WriteLine($"--- {file}");
             Console.Write(File.ReadAllText(Path.GetFullPath(file)));
+            return 0;
+        }
+    
+        private static int Sdk(string mode, string endpoint)
+        {
+            HkPosSdkFactory.SetModuleLogger((level, content) => Console.WriteLine($"[{level}] {content}"));
+            var sdk = HkPosSdkFactory.GetInstance(mode == "thrift" ? HkPosSdkFactory.SrvTypeThrift : HkPosSdkFactory.SrvTypeCpWeb);
+            sdk.Open(endpoint);
+            var goods = new List<PosGoods>
+            {
+                new PosGoods {Name = "Apple", SkuGuid = "sku-1", Unit = "kg", Quantity = 1.5m, TotalAmount = 9m, SingleRealSaleAmount = 6m},
+                new PosGoods {Name = "Milk", SkuGuid = "sku-2", Unit = "box", Quantity = 2, TotalAmount = 7m, SingleRealSaleAmount = 3.5m}
+            };
+            sdk.PosReport(new PosCashierReportEntity {CashierReportType = PosCashierReportType.Add, Goods = goods[0], RealPayTotalAmount = 9m});
+            sdk.PosReport(new PosCashierReportEntity {CashierReportType = PosCashierReportType.AddList, GoodsList = goods, RealPayTotalAmount = 16m});
+            sdk.PosReport(new PosMemberReportEntity {MemberReportType = PosMemberReportType.InputMemberInfo, Name = "Li", MemberPhone = "13800001234", Balanbce = 50m});
+            sdk.PosReport(new PosSettlementReportEntity {SettlementReportType = PosSettlementReportType.Paying, ActuallyAmount = 16m});
+            sdk.PosReport(new PosSettlementReportEntity {SettlementReportType = PosSettlementReportType.Success, ActuallyAmount = 16m});
+            sdk.PosReport(new PosDisplayImageReportEntity {DisplayImageReportType = PosDisplayImageReportType.Open, Size = "16:9", SwiperSpeed = 5, ImgList = new List<string> {"http://127.0.0.1/poster.jpg"}});
+            sdk.PosReport(new PosConfigReportEntity {ShowScaleWeightNumber = true, ScaleWeightUnit = "千克"});
+            sdk.PosReport(new PosCashierReportEntity {CashierReportType = PosCashierReportType.Clear});
+            Thread.Sleep(3000);
+            sdk.Close();
             return 0;
         }
     }

@@ -1,6 +1,7 @@
 /*
  * Serves as the public entry point of the second-screen SDK, built on QueueThread. Open reads only
- * the host and port from the endpoint URL and starts the background queue worker. PosReport hands
+ * the host and port from the endpoint URL, starts the background queue worker and creates the
+ * FbPosClient link that the ping uses. PosReport hands
  * each entity to that queue instead of sending it on the caller's thread. StartPing polls link
  * health on a timer. Close stops the ping loop first and then the queue and the connection.
  */
@@ -30,10 +31,11 @@ namespace Com.Garnolix.Pos.Client.ThriftLink
         {
             var qthread = new Thread(QueueThread.Instance.Work);
             QueueThread.Instance.InitClient(ip,port);
-            qthread.Start();
-            // Work keeps looping only while _isDone is false; this line clears it, and
-            // QueueThread.CloseClient sets it again.
+            // Work keeps looping only while _isDone is false; this line clears it before the thread
+            // starts, and QueueThread.CloseClient sets it again.
             QueueThread.Instance._isDone = false;
+            qthread.Start();
+            FbPosClient.Instance.CreateClient(ip, port);
         }
         public void PosReport(PosReportBaseEntity entity)
         {
@@ -76,6 +78,7 @@ namespace Com.Garnolix.Pos.Client.ThriftLink
         /// </summary>
         public Task StartPing()
         {
+            _isPing = true;
             var task = Task.Factory.StartNew(() =>
             {
                 while (_isPing)
@@ -84,6 +87,7 @@ namespace Com.Garnolix.Pos.Client.ThriftLink
                     QueueThread.Instance.IsPingOpen(_isPing);
                 }
             });
+            _pingTask = task;
             return task;
         }
     }
