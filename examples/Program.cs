@@ -4,6 +4,8 @@ using System.IO;
 using System.Threading;
 using Com.Garnolix.Pos.Client;
 using Com.Garnolix.Pos.Entity;
+using Com.Obberex.IoT.Dragonfly.Bridge;
+using Com.Obberex.IoT.Dragonfly.Model;
 using Com.Obberex.Prometheus.Foundation.EventBus;
 using Prometheus.Configuration;
 using Prometheus.Configuration.ConfigLoader;
@@ -28,9 +30,12 @@ namespace Examples
                     return Config(args[1]);
                 case "sdk" when args.Length > 2:
                     return Sdk(args[1], args[2]);
+                case "bridge" when args.Length > 1:
+                    return Bridge(args[1] == "cloud");
                 default:
                     Console.WriteLine("usage: Examples.exe config <file.yml>");
                     Console.WriteLine("       Examples.exe sdk <http|thrift> <endpoint>");
+                    Console.WriteLine("       Examples.exe bridge <device|cloud>");
                     return 2;
             }
         }
@@ -73,6 +78,23 @@ namespace Examples
             sdk.PosReport(new PosCashierReportEntity {CashierReportType = PosCashierReportType.Clear});
             Thread.Sleep(3000);
             sdk.Close();
+            return 0;
+        }
+    
+        private static int Bridge(bool cloud)
+        {
+            DragonflyBridgeInitializer.Init((level, content) => Console.WriteLine($"[{level}] {content}"),
+                (type, content) => Console.WriteLine($"message: {type} {content}"),
+                (name, device) => Console.WriteLine($"connection: {name} {device.Device} ({device.Product})"),
+                new DragonflyBridgeConfig {EnableIotSdk = cloud});
+            var bridge = DragonflyBridgeInitializer.DragonflyBridge;
+            if (!cloud)
+            {
+                bridge.StartDuplexCommDaemon();
+            }
+            Thread.Sleep(cloud ? 2500 : 0);
+            bridge.SendTinyCommand(DragonflyCommandConstructor.QtPay("ORDER-0001", 16.8m));
+            bridge.SendTinyCommand(DragonflyCommandConstructor.Pay(new FsPay()));
             return 0;
         }
     }

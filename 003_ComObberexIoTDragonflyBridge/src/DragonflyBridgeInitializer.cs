@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Reflection;
 using System.Threading.Tasks;
+using Castle.DynamicProxy;
 using Com.Obberex.IoT.Dragonfly.Model;
 
 namespace Com.Obberex.IoT.Dragonfly.Bridge
@@ -17,12 +18,20 @@ namespace Com.Obberex.IoT.Dragonfly.Bridge
     private static IDragonflyBridge _dragonflyBridge;
     private static DragonflyWithCloudCompensateService _dragonflyBridgeWithCloud;
 
+    private static readonly ProxyGenerator ProxyGenerator = new ProxyGenerator();
+
     private const string ClrLibraryFileName = "Com.Obberex.IoT.Dragonfly.CLR.dll";
 
     /// <summary>实现对象</summary>
     public static IDragonflyBridge DragonflyBridge { get; private set; }
 
     public static string ClrPath { get; private set; }
+
+    /// <summary>经DragonflyBridgeInterceptor代理的桥接对象：记录每次调用，调用失败时只记录日志</summary>
+    private static IDragonflyBridge Intercepted(IDragonflyBridge bridge)
+    {
+      return ProxyGenerator.CreateInterfaceProxyWithTarget(bridge, new DragonflyBridgeInterceptor());
+    }
 
     private static IDragonflyBridge DynamicLoadDragonflyBridge(bool recognizeArch = false)
     {
@@ -98,7 +107,7 @@ namespace Com.Obberex.IoT.Dragonfly.Bridge
             }
           }
 
-          DragonflyBridge = _dragonflyBridgeWithCloud;
+          DragonflyBridge = Intercepted(_dragonflyBridgeWithCloud);
 
           Task.Factory.StartNew(() =>
           {
@@ -149,13 +158,13 @@ namespace Com.Obberex.IoT.Dragonfly.Bridge
           }
         }
 
-        DragonflyBridge = _dragonflyBridge;
+        DragonflyBridge = Intercepted(_dragonflyBridge);
       }
       catch (Exception e)
       {
         Logger.Error($"DragonflyBridgeInitializer init Failed, {e}");
         Logger.Info("Downgrade to backup => Plan B");
-        DragonflyBridge = new FakeDragonflyService();
+        DragonflyBridge = Intercepted(new FakeDragonflyService());
       }
     }
 

@@ -1,3 +1,5 @@
+using Com.Obberex.IoT.Dragonfly.Model;
+
 namespace Com.Obberex.IoT.Dragonfly.Bridge
 {
   /// <summary>
