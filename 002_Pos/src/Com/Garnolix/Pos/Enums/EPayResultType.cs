@@ -9,6 +9,11 @@ namespace Com.Garnolix.Pos.Enums
         Success,
         Fail,
         Paying,
-        TimeOut
+        TimeOut,
+
+        /// <summary>
+        /// 等待结算
+        /// </summary>
+        Ready
     }
 }

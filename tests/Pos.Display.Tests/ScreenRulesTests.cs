@@ -1,0 +1,37 @@
+using Com.Garnolix.Pos.Common;
+using Com.Garnolix.Pos.Enums;
+using Xunit;
+
+namespace Pos.Display.Tests
+{
+    public class ScreenRulesTests
+    {
+        [Theory]
+        [InlineData(EWeightUnit.Kilogram, "1.235", "千克")]
+        [InlineData(EWeightUnit.Gram, "1234.5", "克")]
+        [InlineData(EWeightUnit.HalfKilogram, "2.469", "斤")]
+        [InlineData(EWeightUnit.FiftyGrams, "24.69", "两")]
+        [InlineData(EWeightUnit.NotDefined, "1234.5", "")]
+        public void WeightsConvertFromGramsToEachUnit(EWeightUnit unit, string expected, string chinese)
+        {
+            Assert.Equal(decimal.Parse(expected), WeightConverter.CalculateConversionWeight(1234.5m, unit));
+            Assert.Equal(chinese, WeightConverter.ConvertToChineseUnit(unit));
+        }
+
+        [Fact]
+        public void PhoneNumbersAreMaskedWhenLongEnough()
+        {
+            Assert.Equal("138****1234", PhoneNumberConvertUtil.PhoneDesensitization("13800001234"));
+            Assert.Equal("12", PhoneNumberConvertUtil.PhoneDesensitization("12"));
+            Assert.Null(PhoneNumberConvertUtil.PhoneDesensitization(null));
+        }
+
+        [Fact]
+        public void EnumsParseByNameIgnoringCaseOrFallBack()
+        {
+            Assert.Equal(EWeightUnit.Gram, EnumsHelper.ObjectToEnum("gram", EWeightUnit.Kilogram));
+            Assert.Equal(EWeightUnit.Kilogram, EnumsHelper.ObjectToEnum("千克", EWeightUnit.Kilogram));
+            Assert.Equal(EWeightUnit.Kilogram, EnumsHelper.ObjectToEnum<EWeightUnit>(null, EWeightUnit.Kilogram));
+        }
+    }
+}
