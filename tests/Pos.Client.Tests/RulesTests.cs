@@ -8,6 +8,7 @@ using Com.Garnolix.Pos.Entity;
 using Thrift;
 using Thrift.Protocol;
 using Thrift.Transport;
+using Pos.Tests.Shared;
 using Xunit;
 
 namespace Pos.Client.Tests

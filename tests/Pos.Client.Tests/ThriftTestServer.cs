@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Concurrent;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
@@ -7,32 +6,12 @@ using System.Threading;
 using Thrift.Protocol;
 using Thrift.Server;
 using Thrift.Transport;
+using Pos.Tests.Shared;
 
 [assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
 
 namespace Pos.Client.Tests
 {
-    /// <summary>Records every call that reaches the display's side of the contract.</summary>
-    public class RecordingHandler : FbPosReportService.Iface
-    {
-        public readonly BlockingCollection<Tuple<string, object>> Calls = new BlockingCollection<Tuple<string, object>>();
-
-        public void PosCashierReport(FbPosCashierReportDTO r) => Calls.Add(Tuple.Create("PosCashierReport", (object) r));
-        public void PosSettlementReport(FbPosSettlementReportDTO r) => Calls.Add(Tuple.Create("PosSettlementReport", (object) r));
-        public void PosMemberReport(FbPosMemberReportDTO r) => Calls.Add(Tuple.Create("PosMemberReport", (object) r));
-        public void PosCurrentTimeReport(FbPosCurrentTimeReportDTO r) => Calls.Add(Tuple.Create("PosCurrentTimeReport", (object) r));
-        public void PosDisplayImageReport(FbPosDisplayImageReportDTO r) => Calls.Add(Tuple.Create("PosDisplayImageReport", (object) r));
-        public void PosConfigReport(FbPosConfigReportDTO r) => Calls.Add(Tuple.Create("PosConfigReport", (object) r));
-        public bool PosPing() => true;
-        public void PosIsOffLine(bool isOffLine) => Calls.Add(Tuple.Create("PosIsOffLine", (object) isOffLine));
-
-        public Tuple<string, object> Next()
-        {
-            Xunit.Assert.True(Calls.TryTake(out var call, 15000), "no call reached the server");
-            return call;
-        }
-    }
-
     /// <summary>A real Thrift server on 127.0.0.1, as the display runs it.</summary>
     public sealed class ThriftTestServer : IDisposable
     {

@@ -1,33 +1,18 @@
 using System;
-using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Collections.Specialized;
 using System.IO;
 using Com.Garnolix.Pos.Modules.AppHttpServer.Handlers;
 using Thrift.Protocol;
 using Thrift.Transport;
+using Pos.Tests.Shared;
 using Xunit;
 
 namespace Pos.Display.Tests
 {
-    /// <summary>Records what the handler hands to the display's report service.</summary>
-    public class RecordingService : FbPosReportService.ISync
-    {
-        public readonly BlockingCollection<Tuple<string, object>> Calls = new BlockingCollection<Tuple<string, object>>();
-
-        public void PosCashierReport(FbPosCashierReportDTO r) => Calls.Add(Tuple.Create("PosCashierReport", (object) r));
-        public void PosSettlementReport(FbPosSettlementReportDTO r) => Calls.Add(Tuple.Create("PosSettlementReport", (object) r));
-        public void PosMemberReport(FbPosMemberReportDTO r) => Calls.Add(Tuple.Create("PosMemberReport", (object) r));
-        public void PosCurrentTimeReport(FbPosCurrentTimeReportDTO r) => Calls.Add(Tuple.Create("PosCurrentTimeReport", (object) r));
-        public void PosDisplayImageReport(FbPosDisplayImageReportDTO r) => Calls.Add(Tuple.Create("PosDisplayImageReport", (object) r));
-        public void PosConfigReport(FbPosConfigReportDTO r) => Calls.Add(Tuple.Create("PosConfigReport", (object) r));
-        public bool PosPing() => true;
-        public void PosIsOffLine(bool isOffLine) => Calls.Add(Tuple.Create("PosIsOffLine", (object) isOffLine));
-    }
-
     public class DeliverRequestHandlerTests
     {
-        private readonly RecordingService _service = new RecordingService();
+        private readonly RecordingHandler _service = new RecordingHandler();
         private readonly DeliverRequestHandler _handler;
 
         public DeliverRequestHandlerTests()

@@ -103,8 +103,6 @@ namespace Com.Garnolix.Pos.Concurrency
                         ProLogger.Instance.Warning($"执行任务时发生异常，{e}，本次异常将忽略");
                     }
                 }
-
-                _autoResetEvent.Reset();
             }
         }
 

@@ -80,8 +80,6 @@ namespace Com.Garnolix.Pos.Client.Concurrency
                         HkPosClientLogger.Instance.Warning($"执行任务时发生异常，{ex}，本次异常将忽略");
                     }
                 }
-
-                _autoResetEvent.Reset();
             }
         }
 
