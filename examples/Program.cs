@@ -60,23 +60,43 @@ namespace Examples
     
         private static int Sdk(string mode, string endpoint)
         {
-            HkPosSdkFactory.SetModuleLogger((level, content) => Console.WriteLine($"[{level}] {content}"));
-            var sdk = HkPosSdkFactory.GetInstance(mode == "thrift" ? HkPosSdkFactory.SrvTypeThrift : HkPosSdkFactory.SrvTypeCpWeb);
-            sdk.Open(endpoint);
             var goods = new List<PosGoods>
             {
                 new PosGoods {Name = "Apple", SkuGuid = "sku-1", Unit = "kg", Quantity = 1.5m, TotalAmount = 9m, SingleRealSaleAmount = 6m},
                 new PosGoods {Name = "Milk", SkuGuid = "sku-2", Unit = "box", Quantity = 2, TotalAmount = 7m, SingleRealSaleAmount = 3.5m}
             };
-            sdk.PosReport(new PosCashierReportEntity {CashierReportType = PosCashierReportType.Add, Goods = goods[0], RealPayTotalAmount = 9m});
-            sdk.PosReport(new PosCashierReportEntity {CashierReportType = PosCashierReportType.AddList, GoodsList = goods, RealPayTotalAmount = 16m});
-            sdk.PosReport(new PosMemberReportEntity {MemberReportType = PosMemberReportType.InputMemberInfo, Name = "Li", MemberPhone = "13800001234", Balanbce = 50m});
-            sdk.PosReport(new PosSettlementReportEntity {SettlementReportType = PosSettlementReportType.Paying, ActuallyAmount = 16m});
-            sdk.PosReport(new PosSettlementReportEntity {SettlementReportType = PosSettlementReportType.Success, ActuallyAmount = 16m});
-            sdk.PosReport(new PosDisplayImageReportEntity {DisplayImageReportType = PosDisplayImageReportType.Open, Size = "16:9", SwiperSpeed = 5, ImgList = new List<string> {"http://127.0.0.1/poster.jpg"}});
-            sdk.PosReport(new PosConfigReportEntity {ShowScaleWeightNumber = true, ScaleWeightUnit = "千克"});
-            sdk.PosReport(new PosCashierReportEntity {CashierReportType = PosCashierReportType.Clear});
-            Thread.Sleep(3000);
+            var reports = new PosReportBaseEntity[]
+            {
+                new PosCashierReportEntity {CashierReportType = PosCashierReportType.Add, Goods = goods[0], RealPayTotalAmount = 9m},
+                new PosCashierReportEntity {CashierReportType = PosCashierReportType.AddList, GoodsList = goods, RealPayTotalAmount = 16m},
+                new PosMemberReportEntity {MemberReportType = PosMemberReportType.InputMemberInfo, Name = "Li", MemberPhone = "13800001234", Balanbce = 50m},
+                new PosSettlementReportEntity {SettlementReportType = PosSettlementReportType.Paying, ActuallyAmount = 16m},
+                new PosSettlementReportEntity {SettlementReportType = PosSettlementReportType.Success, ActuallyAmount = 16m},
+                new PosDisplayImageReportEntity {DisplayImageReportType = PosDisplayImageReportType.Open, Size = "16:9", SwiperSpeed = 5, ImgList = new List<string> {"http://127.0.0.1/poster.jpg"}},
+                new PosConfigReportEntity {ShowScaleWeightNumber = true, ScaleWeightUnit = "千克"},
+                new PosCashierReportEntity {CashierReportType = PosCashierReportType.Clear}
+            };
+            // over HTTP the SDK logs one answer for each report: the display's reply or the error
+            var answers = new CountdownEvent(reports.Length);
+            HkPosSdkFactory.SetModuleLogger((level, content) =>
+            {
+                Console.WriteLine($"[{level}] {content}");
+                if ((content.StartsWith("副屏发送数据成功") || content.StartsWith("请求错误")) && !answers.IsSet) answers.Signal();
+            });
+            var sdk = HkPosSdkFactory.GetInstance(mode == "thrift" ? HkPosSdkFactory.SrvTypeThrift : HkPosSdkFactory.SrvTypeCpWeb);
+            sdk.Open(endpoint);
+            foreach (var report in reports)
+            {
+                sdk.PosReport(report);
+            }
+            if (mode == "thrift")
+            {
+                Thread.Sleep(3000);
+            }
+            else
+            {
+                answers.Wait(TimeSpan.FromSeconds(60));
+            }
             sdk.Close();
             return 0;
         }

@@ -52,6 +52,26 @@ namespace Pos.Client.Tests
         }
 
         [Fact]
+        public void AReportSentRightAfterOpenIsNotHeldByTheDisplaysClientTimeout()
+        {
+            using (var server = new ThriftTestServer(6000))
+            {
+                var sdk = HkPosSdkFactory.GetInstance(HkPosSdkFactory.SrvTypeThrift);
+                sdk.Open($"http://127.0.0.1:{server.Port}/service/pos/v1");
+                try
+                {
+                    sdk.PosReport(Entities.Config());
+                    Assert.True(server.Handler.Calls.TryTake(out var call, 3000), "the report waited for the server");
+                    Assert.Equal("PosConfigReport", call.Item1);
+                }
+                finally
+                {
+                    sdk.Close();
+                }
+            }
+        }
+
+        [Fact]
         public void AServerThatIsDownIsLoggedNotThrown()
         {
             var log = new BlockingCollection<string>();

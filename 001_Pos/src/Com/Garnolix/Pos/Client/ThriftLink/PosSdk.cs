@@ -1,9 +1,9 @@
 /*
  * Serves as the public entry point of the second-screen SDK, built on QueueThread. Open reads only
- * the host and port from the endpoint URL, starts the background queue worker and creates the
- * FbPosClient link that the ping uses. PosReport hands
+ * the host and port from the endpoint URL and starts the background queue worker. PosReport hands
  * each entity to that queue instead of sending it on the caller's thread. StartPing polls link
  * health on a timer. Close stops the ping loop first and then the queue and the connection.
+ * StartPing also creates the FbPosClient link, which only the ping uses.
  */
 using System;
 using System.Threading;
@@ -22,6 +22,8 @@ namespace Com.Garnolix.Pos.Client.ThriftLink
         private bool _isPing;
         private Task _pingTask;
         private int _timeInterval=5;
+        private string _ip;
+        private int _port;
         /// <summary>
         /// 开启线程，创建一个客户端
         /// </summary>
@@ -35,7 +37,8 @@ namespace Com.Garnolix.Pos.Client.ThriftLink
             // starts, and QueueThread.CloseClient sets it again.
             QueueThread.Instance._isDone = false;
             qthread.Start();
-            FbPosClient.Instance.CreateClient(ip, port);
+            _ip = ip;
+            _port = port;
         }
         public void PosReport(PosReportBaseEntity entity)
         {
@@ -79,6 +82,7 @@ namespace Com.Garnolix.Pos.Client.ThriftLink
         public Task StartPing()
         {
             _isPing = true;
+            FbPosClient.Instance.CreateClient(_ip, _port);
             var task = Task.Factory.StartNew(() =>
             {
                 while (_isPing)
