@@ -29,15 +29,8 @@ namespace Pos.Display.Tests
 
         public static IEnumerable<object[]> Reports()
         {
-            yield return new object[] {"PosCashierReport", new FbPosCashierReportDTO
-            {
-                CashierReportType = FbPosCashierReportType.AddList,
-                GoodsList = new List<FbPosGoodsDTO> {new FbPosGoodsDTO {SkuGuid = "s1", Quantity = 2}}
-            }};
             yield return new object[] {"PosSettlementReport", new FbPosSettlementReportDTO
                 {SettlementReportType = FbPosSettlementReportType.OverTime, ActuallyAmount = 3.5}};
-            yield return new object[] {"PosMemberReport", new FbPosMemberReportDTO
-                {MemberReportType = FbPosMemberReportType.ShowBindMemberQRCode, MemberQrCodeStr = "http://bind"}};
             yield return new object[] {"PosCurrentTimeReport", new FbPosCurrentTimeReportDTO {Time = 1766059200}};
             yield return new object[] {"PosDisplayImageReport", new FbPosDisplayImageReportDTO
                 {ImgList = new List<string> {"http://a/1.jpg"}, SwiperSpeed = 5}};

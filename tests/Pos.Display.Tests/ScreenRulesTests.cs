@@ -1,4 +1,7 @@
+using System;
+using System.IO;
 using Com.Garnolix.Pos.Common;
+using Com.Garnolix.Pos.Config;
 using Com.Garnolix.Pos.Enums;
 using Xunit;
 
@@ -24,6 +27,16 @@ namespace Pos.Display.Tests
             Assert.Equal("138****1234", PhoneNumberConvertUtil.PhoneDesensitization("13800001234"));
             Assert.Equal("12", PhoneNumberConvertUtil.PhoneDesensitization("12"));
             Assert.Null(PhoneNumberConvertUtil.PhoneDesensitization(null));
+        }
+
+        [Fact]
+        public void IniSettingsParseAsTheirTypeOrFallBackToTheDefault()
+        {
+            var path = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "rules.ini");
+            File.WriteAllText(path, "[Window]\r\nfullscreen = 0\r\nServerType = http\r\n");
+            Assert.Equal(0, IniConfiguration.ReadSectionConfig(path, "FullScreen", "window", 1));
+            Assert.Equal(2, IniConfiguration.ReadSectionConfig(path, "ServerType", "window", 2));
+            Assert.Equal(7, IniConfiguration.ReadSectionConfig(path, "Missing", "window", 7));
         }
 
         [Fact]

@@ -100,7 +100,7 @@ namespace Com.Garnolix.Pos.Modules.AppHttpServer
         }
 
         /// <summary>
-        /// 查询参数和表单字段
+        /// 查询参数和表单字段；两处都有的字段只取表单的值
         /// </summary>
         private static NameValueCollection ReadParameters(HttpListenerRequest request)
         {
@@ -109,7 +109,11 @@ namespace Com.Garnolix.Pos.Modules.AppHttpServer
             {
                 using (var reader = new StreamReader(request.InputStream, request.ContentEncoding))
                 {
-                    parameters.Add(HttpUtility.ParseQueryString(reader.ReadToEnd()));
+                    var form = HttpUtility.ParseQueryString(reader.ReadToEnd());
+                    foreach (var key in form.AllKeys)
+                    {
+                        parameters[key] = form[key];
+                    }
                 }
             }
 
