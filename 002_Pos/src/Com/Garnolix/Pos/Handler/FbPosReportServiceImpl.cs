@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using System.Windows;
+using Com.Garnolix.Pos.Common;
 using Com.Garnolix.Pos.Enums;
 using Com.Garnolix.Pos.Logger;
 using Com.Garnolix.Pos.Presenter;
@@ -69,6 +70,7 @@ namespace Com.Garnolix.Pos.Handler
             {
                 ViewModel.IsSettlementPage = false;
                 ViewModel.CashierPageShowMemberBalanceDiscout = report.CashierPageShowMemberBalanceDiscout;
+                ViewModel.DiscountValue = (decimal) report.CashierPageDiscount;
                 switch (report.CashierReportType)
                 {
                     case FbPosCashierReportType.Add:
@@ -81,9 +83,12 @@ namespace Com.Garnolix.Pos.Handler
                         _presenter.ModifyGoods(ToGoods(report.Goods), real, should, discount);
                         break;
                     case FbPosCashierReportType.Clear:
-                        // 清空购物车即开始新的一单
+                        // 清空购物车即开始新的一单，合计、优惠和应付取本次报告的值
                         ViewModel.CurrentPayState = EPayResultType.Undetermined;
                         _presenter.ClearGoodsList();
+                        ViewModel.RealPayTotalAmount = real;
+                        ViewModel.ShouldPayTotalAmount = should;
+                        ViewModel.DiscountTotalAmount = discount;
                         break;
                     case FbPosCashierReportType.AddList:
                         _presenter.AddGoodsList(report.GoodsList.Select(ToGoods).ToList(), real, should, discount);
@@ -141,7 +146,7 @@ namespace Com.Garnolix.Pos.Handler
                         ViewModel.MemberCardInfo = new MemberInfo
                         {
                             Name = report.Name,
-                            MemberPhone = report.MemberPhone,
+                            MemberPhone = PhoneNumberConvertUtil.PhoneDesensitization(report.MemberPhone),
                             MemberBalance = (decimal) report.Balanbce
                         };
                         ViewModel.IsMemberChecked = true;
