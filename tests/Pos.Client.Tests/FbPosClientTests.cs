@@ -1,5 +1,6 @@
 using System.Collections.Concurrent;
 using Com.Garnolix.Pos.Client.ThriftLink;
+using Pos.Tests.Shared;
 using Xunit;
 
 namespace Pos.Client.Tests
@@ -52,7 +53,7 @@ namespace Pos.Client.Tests
             client.ClientLoggerEvent += log.Add;
             try
             {
-                client.CreateClient("127.0.0.1", ThriftTestServer.FreePort());
+                client.CreateClient("127.0.0.1", Loopback.FreePort());
                 Assert.True(log.TryTake(out var line, 5000));
                 Assert.Contains("FbPosClient-CreateClient error", line);
                 Assert.True(log.TryTake(out line, 5000));

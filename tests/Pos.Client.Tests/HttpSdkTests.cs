@@ -6,6 +6,7 @@ using System.Threading;
 using System.Web;
 using Com.Garnolix.Pos.Client;
 using Com.Garnolix.Pos.Entity;
+using Pos.Tests.Shared;
 using Xunit;
 
 namespace Pos.Client.Tests
@@ -13,7 +14,7 @@ namespace Pos.Client.Tests
     public class HttpSdkTests : IDisposable
     {
         private readonly HttpListener _listener = new HttpListener();
-        private readonly int _port = ThriftTestServer.FreePort();
+        private readonly int _port = Loopback.FreePort();
         private readonly BlockingCollection<Tuple<string, byte[]>> _posts = new BlockingCollection<Tuple<string, byte[]>>();
         private readonly BlockingCollection<string> _log = new BlockingCollection<string>();
 

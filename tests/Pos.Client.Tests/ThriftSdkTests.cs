@@ -4,6 +4,7 @@ using System.Threading;
 using Com.Garnolix.Pos.Client;
 using Com.Garnolix.Pos.Client.ThriftLink;
 using Com.Garnolix.Pos.Entity;
+using Pos.Tests.Shared;
 using Xunit;
 
 namespace Pos.Client.Tests
@@ -77,7 +78,7 @@ namespace Pos.Client.Tests
             var log = new BlockingCollection<string>();
             HkPosSdkFactory.SetModuleLogger((level, content) => log.Add(content));
             var sdk = HkPosSdkFactory.GetInstance(HkPosSdkFactory.SrvTypeThrift);
-            sdk.Open($"http://127.0.0.1:{ThriftTestServer.FreePort()}/service/pos/v1");
+            sdk.Open($"http://127.0.0.1:{Loopback.FreePort()}/service/pos/v1");
             try
             {
                 sdk.PosReport(Entities.Config());

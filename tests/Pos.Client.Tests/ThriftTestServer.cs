@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Net;
-using System.Net.Sockets;
 using System.Threading;
 using Thrift.Protocol;
 using Thrift.Server;
@@ -16,7 +15,7 @@ namespace Pos.Client.Tests
     public sealed class ThriftTestServer : IDisposable
     {
         public readonly RecordingHandler Handler = new RecordingHandler();
-        public readonly int Port = FreePort();
+        public readonly int Port = Loopback.FreePort();
         private readonly TServer _server;
 
         public ThriftTestServer(int clientTimeout = 100)
@@ -25,15 +24,6 @@ namespace Pos.Client.Tests
                 new TServerSocket(IPAddress.Loopback, Port, clientTimeout), null, new TBinaryProtocol.Factory());
             new Thread(_server.Serve) {IsBackground = true}.Start();
             Thread.Sleep(200);
-        }
-
-        public static int FreePort()
-        {
-            var listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            var port = ((IPEndPoint) listener.LocalEndpoint).Port;
-            listener.Stop();
-            return port;
         }
 
         public static T Decode<T>(byte[] data) where T : TBase, new()

@@ -4,7 +4,6 @@ using System;
 using System.Collections.Specialized;
 using System.IO;
 using System.Net;
-using System.Net.Sockets;
 using Client::Com.Garnolix.Pos.Client;
 using Com.Garnolix.Pos.Modules.AppHttpServer;
 using Com.Garnolix.Pos.Storage;
@@ -21,7 +20,7 @@ namespace Pos.Display.Tests
     public class HttpSvrServiceTests
     {
         private static readonly RecordingHandler Processor = new RecordingHandler();
-        private static readonly int Port = FreePort();
+        private static readonly int Port = Loopback.FreePort();
         private static readonly string Url = $"http://127.0.0.1:{Port}/";
 
         static HttpSvrServiceTests()
@@ -30,15 +29,6 @@ namespace Pos.Display.Tests
                 $"[sub-application]\nServerType=2\nSrv.CpWeb.Url={Url}\n");
             HttpSvrService.Instance.SetProcessor(Processor);
             HttpSvrService.Instance.Start();
-        }
-
-        private static int FreePort()
-        {
-            var listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            var port = ((IPEndPoint) listener.LocalEndpoint).Port;
-            listener.Stop();
-            return port;
         }
 
         [Fact]
