@@ -1,4 +1,5 @@
 using System.Collections.Concurrent;
+using System.Threading;
 using Com.Garnolix.Pos.Client.ThriftLink;
 using Pos.Tests.Shared;
 using Xunit;
@@ -74,6 +75,45 @@ namespace Pos.Client.Tests
             finally
             {
                 client.ClientLoggerEvent -= log.Add;
+            }
+        }
+
+        [Fact]
+        public void APingPastItsWaitKeepsTheLinkUntilItEndsAndAFailedPingIsLoggedAndTearsTheLinkDown()
+        {
+            var log = new BlockingCollection<string>();
+            var client = FbPosClient.Instance;
+            client.ClientLoggerEvent += log.Add;
+            try
+            {
+                using (var server = new ThriftTestServer(5000))
+                {
+                    server.Handler.PingDelay = 800;
+                    client.CreateClient("127.0.0.1", server.Port);
+                    Assert.False(client.PosPingReport(true));
+                    client.Dispose();
+                    Assert.True(log.TryTake(out var line, 5000));
+                    Assert.Contains("销毁客户端", line);
+                    Assert.False(log.TryTake(out line, 1000), line);
+                }
+
+                using (var server = new ThriftTestServer())
+                {
+                    client.CreateClient("127.0.0.1", server.Port);
+                    server.Dispose();
+                    Thread.Sleep(300);
+                    Assert.False(client.PosPingReport(true));
+                    Assert.True(log.TryTake(out var line, 5000));
+                    Assert.Contains("FbPosClient-PosPingReport error", line);
+                    Assert.True(log.TryTake(out line, 5000));
+                    Assert.Contains("销毁客户端", line);
+                    Assert.False(client.IsOpen);
+                }
+            }
+            finally
+            {
+                client.ClientLoggerEvent -= log.Add;
+                client.Dispose();
             }
         }
     }

@@ -110,7 +110,7 @@ namespace Pos.Client.Tests
             Assert.Equal((true, "千克", true), (config.ShowScaleWeightNumber, config.ScaleWeightUnit, config.CustomeAlwaysShowScale));
 
             sdk.PosReport(Entities.Time());
-            Assert.True(Logged("Unsupported Report Type, PosCurrentTimeReportEntity"));
+            Assert.Equal(FbPosCurrentTimeReportType.Hidden, Next<FbPosCurrentTimeReportDTO>("PosCurrentTimeReport").CurrentTimeReportType);
             Assert.False(_posts.TryTake(out _, 300));
         }
 

@@ -73,18 +73,67 @@ namespace Pos.Client.Tests
         }
 
         [Fact]
-        public void AServerThatIsDownIsLoggedNotThrown()
+        public void ReportsQueuedFromSeveralThreadsAreAllSent()
+        {
+            using (var server = new ThriftTestServer())
+            {
+                var sdk = HkPosSdkFactory.GetInstance(HkPosSdkFactory.SrvTypeThrift);
+                sdk.Open($"http://127.0.0.1:{server.Port}/service/pos/v1");
+                try
+                {
+                    var gate = new ManualResetEventSlim();
+                    var errors = new ConcurrentQueue<Exception>();
+                    var threads = new Thread[4];
+                    for (var t = 0; t < threads.Length; t++)
+                    {
+                        threads[t] = new Thread(() =>
+                        {
+                            gate.Wait();
+                            try
+                            {
+                                // a report with no type and no offline flag is taken off the queue and dropped
+                                for (var i = 1; i <= 50000; i++)
+                                    sdk.PosReport(new PosReportBaseEntity {IsOffLine = i % 50 == 0 ? true : (bool?) null});
+                            }
+                            catch (Exception e)
+                            {
+                                errors.Enqueue(e);
+                            }
+                        });
+                        threads[t].Start();
+                    }
+                    gate.Set();
+                    foreach (var thread in threads) thread.Join();
+                    Assert.Empty(errors);
+                    for (var i = 0; i < 4000; i++) server.Handler.Next();
+                }
+                finally
+                {
+                    sdk.Close();
+                }
+            }
+        }
+
+        [Fact]
+        public void AServerThatIsDownIsLoggedNotThrownAndLaterReportsStillGo()
         {
             var log = new BlockingCollection<string>();
             HkPosSdkFactory.SetModuleLogger((level, content) => log.Add(content));
             var sdk = HkPosSdkFactory.GetInstance(HkPosSdkFactory.SrvTypeThrift);
-            sdk.Open($"http://127.0.0.1:{Loopback.FreePort()}/service/pos/v1");
+            var port = Loopback.FreePort();
+            sdk.Open($"http://127.0.0.1:{port}/service/pos/v1");
             try
             {
                 sdk.PosReport(Entities.Config());
                 Assert.True(log.TryTake(out var line, 10000));
                 Assert.Contains("QueueThread线程-Work方法 error", line);
                 Assert.False(QueueThread.Instance.IsPingOpen());
+
+                using (var server = new ThriftTestServer(port: port))
+                {
+                    sdk.PosReport(Entities.Config());
+                    Assert.Equal("PosConfigReport", server.Handler.Next().Item1);
+                }
             }
             finally
             {

@@ -15,11 +15,12 @@ namespace Pos.Client.Tests
     public sealed class ThriftTestServer : IDisposable
     {
         public readonly RecordingHandler Handler = new RecordingHandler();
-        public readonly int Port = Loopback.FreePort();
+        public readonly int Port;
         private readonly TServer _server;
 
-        public ThriftTestServer(int clientTimeout = 100)
+        public ThriftTestServer(int clientTimeout = 100, int port = 0)
         {
+            Port = port == 0 ? Loopback.FreePort() : port;
             _server = new TSimpleServer(new FbPosReportService.Processor(Handler),
                 new TServerSocket(IPAddress.Loopback, Port, clientTimeout), null, new TBinaryProtocol.Factory());
             new Thread(_server.Serve) {IsBackground = true}.Start();

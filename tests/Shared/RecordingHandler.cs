@@ -7,6 +7,8 @@ namespace Pos.Tests.Shared
     public class RecordingHandler : FbPosReportService.Iface
     {
         public readonly BlockingCollection<Tuple<string, object>> Calls = new BlockingCollection<Tuple<string, object>>();
+        /// <summary>How long PosPing takes to answer, in ms.</summary>
+        public int PingDelay;
 
         public void PosCashierReport(FbPosCashierReportDTO r) => Calls.Add(Tuple.Create("PosCashierReport", (object) r));
         public void PosSettlementReport(FbPosSettlementReportDTO r) => Calls.Add(Tuple.Create("PosSettlementReport", (object) r));
@@ -14,7 +16,11 @@ namespace Pos.Tests.Shared
         public void PosCurrentTimeReport(FbPosCurrentTimeReportDTO r) => Calls.Add(Tuple.Create("PosCurrentTimeReport", (object) r));
         public void PosDisplayImageReport(FbPosDisplayImageReportDTO r) => Calls.Add(Tuple.Create("PosDisplayImageReport", (object) r));
         public void PosConfigReport(FbPosConfigReportDTO r) => Calls.Add(Tuple.Create("PosConfigReport", (object) r));
-        public bool PosPing() => true;
+        public bool PosPing()
+        {
+            System.Threading.Thread.Sleep(PingDelay);
+            return true;
+        }
         public void PosIsOffLine(bool isOffLine) => Calls.Add(Tuple.Create("PosIsOffLine", (object) isOffLine));
 
         public Tuple<string, object> Next()

@@ -48,6 +48,10 @@ namespace Com.Garnolix.Pos.Client.CpWebLink
                 {
                     this.Error($"请求错误, {response.ErrorException}");
                 }
+                else if (!response.IsSuccessful)
+                {
+                    this.Error($"请求错误, {(int) response.StatusCode} {response.StatusDescription}");
+                }
                 else
                 {
                     this.Info($"副屏发送数据成功，返回结果 => {response.Content }");

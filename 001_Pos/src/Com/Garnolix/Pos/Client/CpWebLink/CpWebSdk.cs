@@ -60,6 +60,11 @@ namespace Com.Garnolix.Pos.Client.CpWebLink
                         pair = Tuple.Create("PosMemberReport",
                             (TAbstractBase) PojoConverter.ConvertToFbPosMemberReportDTO((PosMemberReportEntity) report));
                         break;
+                    case PosCurrentTimeReportEntity _:
+                        pair = Tuple.Create("PosCurrentTimeReport",
+                            (TAbstractBase) PojoConverter.ConvertToFbPosCurrentTimeReportDTO(
+                                (PosCurrentTimeReportEntity) report));
+                        break;
                     case PosConfigReportEntity _:
                         pair = Tuple.Create("PosConfigReport",
                             (TAbstractBase) PojoConverter.ConvertToFbPosConfigReportDTO((PosConfigReportEntity) report));

@@ -28,6 +28,11 @@ namespace Com.Garnolix.Pos.Client.Logger
             Log("WARN", content);
         }
 
+        public void Error(string content)
+        {
+            Log("ERROR", content);
+        }
+
         private void Log(string level, string content)
         {
             var logger = Logger;

@@ -1,6 +1,6 @@
 /*
  * Adds extension methods that let any object call this.Info or this.Error. The receiver is
- * ignored, and both methods pass the text to the shared HkPosClientLogger instance.
+ * ignored, and each method passes the text to the shared HkPosClientLogger instance at its level.
  */
 namespace Com.Garnolix.Pos.Client.Logger
 {
@@ -13,7 +13,7 @@ namespace Com.Garnolix.Pos.Client.Logger
 
         public static void Error<T>(this T a, string content)
         {
-            HkPosClientLogger.Instance.Info(content);
+            HkPosClientLogger.Instance.Error(content);
         }
     }
 }

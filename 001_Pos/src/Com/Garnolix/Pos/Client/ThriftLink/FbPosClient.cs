@@ -35,6 +35,11 @@ namespace Com.Garnolix.Pos.Client.ThriftLink
         private TSocket _transport;
         private FbPosReportService.Client _client;
         /// <summary>
+        /// Held by every use of _transport and _client (each send, the ping delegate, CreateClient
+        /// and Dispose), so a ping still running after its wait never shares the socket.
+        /// </summary>
+        private readonly object _sync = new object();
+        /// <summary>
         /// Receives every diagnostic line from this class, including error messages and the
         /// teardown notice; when nobody subscribes, messages are dropped.
         /// </summary>
@@ -57,23 +62,29 @@ namespace Com.Garnolix.Pos.Client.ThriftLink
         /// </summary>
         public void CreateClient(string ip, int port)
         {
-            // Set before connecting so that a successful open leaves the flag true; a failed open
-            // clears it again through Dispose.
-            IsOpen = true;
-            _transport = new TSocket(ip, port, 1 * 1000);
-            _transport.TcpClient.SendTimeout = 500;
-            _transport.TcpClient.ReceiveTimeout = 1000;
-            _transport.TcpClient.Client.SendTimeout = 500;
-            _transport.TcpClient.Client.ReceiveTimeout = 1000;
-            TProtocol protocol = new TBinaryProtocol(_transport);
-            _client = new FbPosReportService.Client(protocol);
-            try
+            lock (_sync)
             {
-                _transport.Open();
-            }
-            catch (Exception ex)
-            {
-                CatchExceptionLogger("CreateClient", ex);
+                // Set before connecting so that a successful open leaves the flag true; a failed open
+                // clears it again through Dispose.
+                IsOpen = true;
+                // a link made by an earlier call is closed, not left open
+                _transport?.Close();
+                _client?.Dispose();
+                _transport = new TSocket(ip, port, 1 * 1000);
+                _transport.TcpClient.SendTimeout = 500;
+                _transport.TcpClient.ReceiveTimeout = 1000;
+                _transport.TcpClient.Client.SendTimeout = 500;
+                _transport.TcpClient.Client.ReceiveTimeout = 1000;
+                TProtocol protocol = new TBinaryProtocol(_transport);
+                _client = new FbPosReportService.Client(protocol);
+                try
+                {
+                    _transport.Open();
+                }
+                catch (Exception ex)
+                {
+                    CatchExceptionLogger("CreateClient", ex);
+                }
             }
         }
 
@@ -84,12 +95,15 @@ namespace Com.Garnolix.Pos.Client.ThriftLink
         /// </summary>
         public void Dispose()
         {
-            IsOpen = false;
-            _transport?.Close();
-            _transport?.Dispose();
-            _transport = null;
-            _client?.Dispose();
-            _client = null;
+            lock (_sync)
+            {
+                IsOpen = false;
+                _transport?.Close();
+                _transport?.Dispose();
+                _transport = null;
+                _client?.Dispose();
+                _client = null;
+            }
             ClientLoggerEvent?.Invoke("***销毁客户端，释放资源(内存回收)***");
         }
 
@@ -183,15 +197,18 @@ namespace Com.Garnolix.Pos.Client.ThriftLink
                     dto.Goods = ConvertToFbPosGoodsDto(entity.Goods);
                 }
 
-                // Same send pattern as every other report method: skip when there is no client,
-                // reopen a closed socket, then call. Any failure here also runs Dispose.
-                if (_transport != null)
+                // Same send pattern as every other report method: hold _sync, skip when there is no
+                // client, reopen a closed socket, then call. Any failure here also runs Dispose.
+                lock (_sync)
                 {
-                    if (!_transport.IsOpen)
+                    if (_transport != null)
                     {
-                        _transport.Open();
+                        if (!_transport.IsOpen)
+                        {
+                            _transport.Open();
+                        }
+                        _client?.PosCashierReport(dto);
                     }
-                    _client?.PosCashierReport(dto);
                 }
             }
             catch (Exception ex)
@@ -232,13 +249,16 @@ namespace Com.Garnolix.Pos.Client.ThriftLink
                 // Logs the local time next to the number actually sent, so the conversion can be
                 // checked in the log.
                 ClientLoggerEvent?.Invoke($"{entity.Time:yyyy-MM-dd HH:mm:ss}--{dto.Time}");
-                if (_transport != null)
+                lock (_sync)
                 {
-                    if (!_transport.IsOpen)
+                    if (_transport != null)
                     {
-                        _transport.Open();
+                        if (!_transport.IsOpen)
+                        {
+                            _transport.Open();
+                        }
+                        _client?.PosCurrentTimeReport(dto);
                     }
-                    _client?.PosCurrentTimeReport(dto);
                 }
             }
             catch (Exception ex)
@@ -301,13 +321,16 @@ namespace Com.Garnolix.Pos.Client.ThriftLink
                     DiscountValue = Convert.ToDouble(entity.DiscountValue),
                     SettlementPageShowMemberBalanceDiscout = entity.SettlementPageShowMemberBalanceDiscout
                 };
-                if (_transport != null)
+                lock (_sync)
                 {
-                    if (!_transport.IsOpen)
+                    if (_transport != null)
                     {
-                        _transport.Open();
+                        if (!_transport.IsOpen)
+                        {
+                            _transport.Open();
+                        }
+                        _client?.PosSettlementReport(dto);
                     }
-                    _client?.PosSettlementReport(dto);
                 }
             }
             catch (Exception ex)
@@ -353,13 +376,16 @@ namespace Com.Garnolix.Pos.Client.ThriftLink
                     Balanbce = entity.Balanbce == null ? 0 : Convert.ToDouble(entity.Balanbce),
                     MemberReportType = ConvertToFbPosMemberReport(entity.MemberReportType),
                 };
-                if (_transport != null)
+                lock (_sync)
                 {
-                    if (!_transport.IsOpen)
+                    if (_transport != null)
                     {
-                        _transport.Open();
+                        if (!_transport.IsOpen)
+                        {
+                            _transport.Open();
+                        }
+                        _client?.PosMemberReport(dto);
                     }
-                    _client?.PosMemberReport(dto);
                 }
             }
             catch (Exception ex)
@@ -401,13 +427,16 @@ namespace Com.Garnolix.Pos.Client.ThriftLink
                     UpdateTimeStr = entity.UpdateTimeStr,
                     DisplayImageReportType = ConvertToFbPosDisplayImageReportType(entity.DisplayImageReportType),
                 };
-                if (_transport != null)
+                lock (_sync)
                 {
-                    if (!_transport.IsOpen)
+                    if (_transport != null)
                     {
-                        _transport.Open();
+                        if (!_transport.IsOpen)
+                        {
+                            _transport.Open();
+                        }
+                        _client?.PosDisplayImageReport(dto);
                     }
-                    _client?.PosDisplayImageReport(dto);
                 }
             }
             catch (Exception ex)
@@ -431,22 +460,41 @@ namespace Com.Garnolix.Pos.Client.ThriftLink
                     // that hangs cannot block the caller for longer than the 500 ms wait below.
                     Action action = () =>
                     {
-                        if (_transport != null)
+                        lock (_sync)
                         {
-                            if (!_transport.IsOpen)
+                            if (_transport != null)
                             {
-                                _transport.Open();
-                            }
-                            if (_client != null)
-                            {
-                                isOpen = _client.PosPing();
+                                if (!_transport.IsOpen)
+                                {
+                                    _transport.Open();
+                                }
+                                if (_client != null)
+                                {
+                                    isOpen = _client.PosPing();
+                                }
                             }
                         }
                     };
-                    var timeOut = action.BeginInvoke(null, null);
+                    // The callback ends the call, so a failed reopen or ping is logged and tears the
+                    // link down like any other failure.
+                    var timeOut = action.BeginInvoke(ar =>
+                    {
+                        try
+                        {
+                            action.EndInvoke(ar);
+                        }
+                        catch (Exception ex)
+                        {
+                            CatchExceptionLogger("PosPingReport", ex);
+                        }
+                    }, null);
                     // Waits at most 500 ms; if the ping has not finished by then, isOpen is still
-                    // false and the link is reported as down.
-                    timeOut.AsyncWaitHandle.WaitOne(500);
+                    // false and the link is reported as down. The wait handle is closed once the
+                    // call has finished, as nothing sets it after that.
+                    if (timeOut.AsyncWaitHandle.WaitOne(500))
+                    {
+                        timeOut.AsyncWaitHandle.Close();
+                    }
                 }
                 // The link counts as up only if the service answered true in time and Dispose has
                 // not run since the last CreateClient.
@@ -466,13 +514,16 @@ namespace Com.Garnolix.Pos.Client.ThriftLink
         {
             try
             {
-                if (_transport != null)
+                lock (_sync)
                 {
-                    if (!_transport.IsOpen)
+                    if (_transport != null)
                     {
-                        _transport.Open();
+                        if (!_transport.IsOpen)
+                        {
+                            _transport.Open();
+                        }
+                        _client?.PosIsOffLine(isOffLine);
                     }
-                    _client?.PosIsOffLine(isOffLine);
                 }
             }
             catch (Exception ex)
@@ -505,13 +556,16 @@ namespace Com.Garnolix.Pos.Client.ThriftLink
                     ScaleWeightUnit = entity.ScaleWeightUnit,
                     CustomeAlwaysShowScale = entity.CustomeAlwaysShowScale
                 };
-                if (_transport != null)
+                lock (_sync)
                 {
-                    if (!_transport.IsOpen)
+                    if (_transport != null)
                     {
-                        _transport.Open();
+                        if (!_transport.IsOpen)
+                        {
+                            _transport.Open();
+                        }
+                        _client?.PosConfigReport(dto);
                     }
-                    _client?.PosConfigReport(dto);
                 }
             }
             catch (Exception ex)

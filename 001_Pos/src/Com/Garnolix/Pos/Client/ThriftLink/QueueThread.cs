@@ -7,7 +7,7 @@
  * stops the loop and disposes the FbPosClient instance.
  */
 using System;
-using System.Collections.Generic;
+using System.Collections.Concurrent;
 using System.Threading;
 using Com.Garnolix.Pos.Client.Logger;
 using Com.Garnolix.Pos.Entity;
@@ -17,7 +17,7 @@ namespace Com.Garnolix.Pos.Client.ThriftLink
     public class QueueThread
     {
         private static QueueThread _queueThread;
-        private readonly Queue<PosReportBaseEntity> _tasks = new Queue<PosReportBaseEntity>();
+        private readonly ConcurrentQueue<PosReportBaseEntity> _tasks = new ConcurrentQueue<PosReportBaseEntity>();
         /// <summary>
         /// Auto-reset, so a Set that arrives while Work is busy stays signaled. The next WaitOne
         /// then returns at once and no wake-up is lost.
@@ -100,22 +100,20 @@ namespace Com.Garnolix.Pos.Client.ThriftLink
         }
         /// <summary>
         /// Sends one item per pass. Each send uses a ClientManager that is created and disposed
-        /// around that single call. The try and catch sit outside the loop, so any exception logs
-        /// an error and ends this thread for good.
+        /// around that single call. The try and catch sit inside the loop, so an exception logs
+        /// an error, drops that item and the loop goes on with the next.
         /// </summary>
         public void Work()
         {
-            try
+            while (!this._isDone)
             {
-                while (!this._isDone)
+                try
                 {
                     PosReportBaseEntity item = null;
                     lock (_locker)
                     {
-                        if (_tasks.Count > 0)
+                        if (_tasks.TryDequeue(out item))
                         {
-                            item = _tasks.Dequeue();
-
                             // Checks five report types in order. Any other item type is sent only
                             // as an offline flag, and only when IsOffLine has a value; otherwise
                             // it is dropped.
@@ -173,10 +171,10 @@ namespace Com.Garnolix.Pos.Client.ThriftLink
                         _wh.WaitOne();
                     }
                 }
-            }
-            catch (Exception ex)
-            {
-                this.Error("QueueThread线程-Work方法 error：" + ex.Message);
+                catch (Exception ex)
+                {
+                    this.Error("QueueThread线程-Work方法 error：" + ex.Message);
+                }
             }
         }
         /// <summary>
