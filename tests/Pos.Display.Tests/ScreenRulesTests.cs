@@ -1,6 +1,8 @@
 using System;
 using System.IO;
+using System.Threading;
 using Com.Garnolix.Pos.Common;
+using Com.Garnolix.Pos.Concurrency;
 using Com.Garnolix.Pos.Config;
 using Com.Garnolix.Pos.Enums;
 using Xunit;
@@ -11,7 +13,7 @@ namespace Pos.Display.Tests
     {
         [Theory]
         [InlineData(EWeightUnit.Kilogram, "1.235", "千克")]
-        [InlineData(EWeightUnit.Gram, "1234.5", "克")]
+        [InlineData(EWeightUnit.Gram, "1235", "克")]
         [InlineData(EWeightUnit.HalfKilogram, "2.469", "斤")]
         [InlineData(EWeightUnit.FiftyGrams, "24.69", "两")]
         [InlineData(EWeightUnit.NotDefined, "1234.5", "")]
@@ -37,6 +39,19 @@ namespace Pos.Display.Tests
             Assert.Equal(0, IniConfiguration.ReadSectionConfig(path, "FullScreen", "window", 1));
             Assert.Equal(2, IniConfiguration.ReadSectionConfig(path, "ServerType", "window", 2));
             Assert.Equal(7, IniConfiguration.ReadSectionConfig(path, "Missing", "window", 7));
+        }
+
+        [Fact]
+        public void AStoppedWorkerDropsLaterTasksWithoutThrowing()
+        {
+            var ran = new ManualResetEventSlim();
+            var worker = new BackgroundConcurrencyWorker(1, true, "test", true);
+            worker.EnqueueTask(ran.Set);
+            Assert.True(ran.Wait(5000));
+            worker.Stop();
+            ran.Reset();
+            worker.EnqueueTask(ran.Set);
+            Assert.False(ran.Wait(300));
         }
 
         [Fact]

@@ -32,15 +32,21 @@ namespace Com.Garnolix.Pos.Common
         public static System.Windows.Media.Imaging.BitmapSource ChangeBitmapToBitmapSource(Bitmap bmp)
         {
             System.Windows.Media.Imaging.BitmapSource source;
+            var hBitmap = System.IntPtr.Zero;
             try
             {
-                source = Imaging.CreateBitmapSourceFromHBitmap(bmp.GetHbitmap(), System.IntPtr.Zero,
+                hBitmap = bmp.GetHbitmap();
+                source = Imaging.CreateBitmapSourceFromHBitmap(hBitmap, System.IntPtr.Zero,
                 System.Windows.Int32Rect.Empty,
                 System.Windows.Media.Imaging.BitmapSizeOptions.FromEmptyOptions());
             }
             catch
             {
                 source = null;
+            }
+            finally
+            {
+                DeleteObject(hBitmap);
             }
 
             return source;
@@ -74,7 +80,10 @@ namespace Com.Garnolix.Pos.Common
             {
                 if (responseStream != null)
                 {
-                    System.Drawing.Image.FromStream(responseStream).Save(path);
+                    using (var image = System.Drawing.Image.FromStream(responseStream))
+                    {
+                        image.Save(path);
+                    }
                 }
             }
         }

@@ -76,7 +76,7 @@ namespace Com.Garnolix.Pos.Common
                     decimalDigits = -1;
                     break;
             }
-            return decimalDigits > 0
+            return decimalDigits >= 0
                 ? MathValueConvertUtil.GetDecimalByRound(value, decimalDigits)
                 : value;
         }

@@ -79,17 +79,28 @@ namespace Com.Garnolix.Pos.Concurrency
             _done = true;
             ClearAllTasks();
             _started = false;
-            _autoResetEvent.Close();
+            lock (_syncRoot)
+            {
+                _autoResetEvent.Close();
+            }
         }
 
         private void ThreadProc()
         {
             while (!_done)
             {
-                if (!_autoResetEvent.WaitOne(WaitTimeSpan))
+                try
                 {
-                    OnWaitTimeout?.Invoke();
-                    continue;
+                    if (!_autoResetEvent.WaitOne(WaitTimeSpan))
+                    {
+                        OnWaitTimeout?.Invoke();
+                        continue;
+                    }
+                }
+                catch (ObjectDisposedException)
+                {
+                    // Stop closed the event between the _done check and the wait
+                    break;
                 }
 
                 while (PopTask(out var task))
@@ -114,6 +125,8 @@ namespace Com.Garnolix.Pos.Concurrency
         {
             lock (_syncRoot)
             {
+                // after Stop the event is closed and no thread is left to run the task
+                if (_done) return;
                 _tasks.Enqueue(proc);
                 _autoResetEvent.Set();
             }

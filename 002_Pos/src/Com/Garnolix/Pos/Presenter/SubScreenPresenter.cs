@@ -192,7 +192,12 @@ namespace Com.Garnolix.Pos.Presenter
                 var uri = new Uri(AppStorage.Instance.ThriftSrvUrl);
                 this.Info($"Start Thrift Service. endpoint={uri.Host}:{uri.Port}");
 
-                IPAddress.TryParse(uri.Host, out var ipAddress);
+                if (!IPAddress.TryParse(uri.Host, out var ipAddress))
+                {
+                    // a host name binds the IPv4 address it resolves to
+                    ipAddress = Dns.GetHostAddresses(uri.Host)
+                        .First(a => a.AddressFamily == System.Net.Sockets.AddressFamily.InterNetwork);
+                }
                 CreateThriftService(ipAddress, uri.Port);
             }, ex => { this.Error("Start Thrift Service failed. ", ex); });
         }

@@ -609,7 +609,7 @@ namespace Com.Garnolix.Pos.ViewModel
             set
             {
                 _realTotalAmount = value;
-                OnPropertyChanged(nameof(RealTotalAmount));
+                OnPropertyChanged(nameof(RealTotalAmount), nameof(ShowDiscountIcon));
             }
         }
 
@@ -624,7 +624,7 @@ namespace Com.Garnolix.Pos.ViewModel
             set
             {
                 _shouldTotalAmount = value;
-                OnPropertyChanged(nameof(ShouldTotalAmount));
+                OnPropertyChanged(nameof(ShouldTotalAmount), nameof(ShowDiscountIcon));
             }
         }
 

@@ -80,8 +80,9 @@ namespace Com.Garnolix.Pos.Utils.ImageAsync
         /// </summary>
         private HashSet<string> _downloadTaskImages = new HashSet<string>();
         /// <summary>
-        /// LoadImageFromFile's read, CheckFileExisted and PersistentToDisk's write all take this
-        /// lock, so such a read never overlaps a write that is truncating or filling the same file.
+        /// LoadImageFromFile's and LoadImageFromInternet's reads, CheckFileExisted, PersistentToDisk's
+        /// write and LoadImage's reads and writes all take this lock, so such a read never overlaps
+        /// a write that is truncating or filling the same file.
         /// </summary>
         private readonly object _fileOperationsSync = new object();
 
@@ -166,6 +167,7 @@ namespace Com.Garnolix.Pos.Utils.ImageAsync
                         webClient.DownloadDataCompleted +=
                             (s, e) =>
                             {
+                                webClient.Dispose();
                                 if (e.Error != null)
                                 {
                                     reject(e.Error);
@@ -428,8 +430,13 @@ namespace Com.Garnolix.Pos.Utils.ImageAsync
                             {
                                 // A disk hit is also put in memory, so later loads within the
                                 // sliding window skip the file read; a read error is logged and
-                                // the lookup falls through to the download.
-                                bitString = File.ReadAllBytes(localCacheFile);
+                                // the lookup falls through to the download. The read takes the
+                                // file lock, so a file that the write worker is filling is never
+                                // read half written.
+                                lock (_fileOperationsSync)
+                                {
+                                    bitString = File.ReadAllBytes(localCacheFile);
+                                }
                                 _imgCache.Add(localCacheFile, bitString, _imageCachePolicy, CacheRegion);
                             }
                             catch (Exception e)
@@ -652,7 +659,7 @@ namespace Com.Garnolix.Pos.Utils.ImageAsync
                         var localCacheFile = LocalCacheFileManager.GetPicCacheFile(uri.ToString());
                         if (File.Exists(localCacheFile))
                         {
-                            lock (this)
+                            lock (_fileOperationsSync)
                             {
                                 using (FileStream filestream = new FileStream(localCacheFile, FileMode.Open))
                                 {
@@ -675,7 +682,7 @@ namespace Com.Garnolix.Pos.Utils.ImageAsync
                             GenericUtil.SafeRun(this,
                                 () =>
                                 {
-                                    lock (this)
+                                    lock (_fileOperationsSync)
                                     {
                                         using (var filestream = new FileStream(localCacheFile, FileMode.Create,
                                             FileAccess.Write))
@@ -699,7 +706,7 @@ namespace Com.Garnolix.Pos.Utils.ImageAsync
                     case "file":
                         if (File.Exists(imageUrl))
                         {
-                            lock (this)
+                            lock (_fileOperationsSync)
                             {
                                 using (FileStream filestream = new FileStream(imageUrl, FileMode.Open))
                                 {

@@ -48,7 +48,7 @@ namespace Com.Garnolix.Pos.Modules.AppHttpServer.Handlers
             var lockTaken = false;
             try
             {
-                Monitor.TryEnter(this, ref lockTaken);
+                Monitor.Enter(this, ref lockTaken);
 
                 _worker.Start();
 
