@@ -163,8 +163,11 @@ namespace Prometheus.Configuration
                         // 保存配置到磁盘里面
                         _configLoaders[key].Save(itemStashed);
 
-                        // 如果存在配置变更，则通过EventBus广播自身的通知
-                        AppEventHub.Dispatch(new ConfigItemUpdatedEventMessage(this, itemStashed), true);
+                        // 如果存在配置变更，且需要广播，则通过EventBus广播自身的通知
+                        if (sendNotification)
+                        {
+                            AppEventHub.Dispatch(new ConfigItemUpdatedEventMessage(this, itemStashed), true);
+                        }
                     }
                 }
             }
@@ -184,8 +187,12 @@ namespace Prometheus.Configuration
                     return;
                 }
 
-                var item = ConfigItems[key];
-                var itemStashed = StashItems[key];
+                ConfigItems.TryGetValue(key, out var item);
+                // 从未通过GetConfigItem获取的条目没有暂存，也就没有可提交的修改
+                if (!StashItems.TryGetValue(key, out var itemStashed))
+                {
+                    return;
+                }
 
                 // 如果还有修改则进行修改
                 if (item != null && item.Equals2(itemStashed))
@@ -215,8 +222,11 @@ namespace Prometheus.Configuration
                     // 保存配置到磁盘里面
                     _configLoaders[key].Save(itemStashed);
 
-                    // 如果存在配置变更，则通过EventBus广播自身的通知
-                    AppEventHub.Dispatch(new ConfigItemUpdatedEventMessage(this, itemStashed), true);
+                    // 如果存在配置变更，且需要广播，则通过EventBus广播自身的通知
+                    if (sendNotification)
+                    {
+                        AppEventHub.Dispatch(new ConfigItemUpdatedEventMessage(this, itemStashed), true);
+                    }
                 }
             }
         }
@@ -236,8 +246,12 @@ namespace Prometheus.Configuration
                     return;
                 }
 
-                var item = ConfigItems[key];
-                var itemStashed = StashItems[key];
+                ConfigItems.TryGetValue(key, out var item);
+                // 从未通过GetConfigItem获取的条目没有暂存，也就没有可提交的修改
+                if (!StashItems.TryGetValue(key, out var itemStashed))
+                {
+                    return;
+                }
 
                 // 如果还有修改则进行修改
                 if (item != null && item.Equals2(itemStashed))
@@ -269,8 +283,11 @@ namespace Prometheus.Configuration
                     // 保存配置到磁盘里面
                     _configLoaders[key].Save(itemStashed);
 
-                    // 如果存在配置变更，则通过EventBus广播自身的通知
-                    AppEventHub.Dispatch(new ConfigItemUpdatedEventMessage(this, itemStashed), true);
+                    // 如果存在配置变更，且需要广播，则通过EventBus广播自身的通知
+                    if (sendNotification)
+                    {
+                        AppEventHub.Dispatch(new ConfigItemUpdatedEventMessage(this, itemStashed), true);
+                    }
                 }
             }
         }
@@ -314,8 +331,12 @@ namespace Prometheus.Configuration
                     return;
                 }
 
-                ConfigItem item = ConfigItems[key];
-                ConfigItem itemStashed = StashItems[key];
+                ConfigItems.TryGetValue(key, out ConfigItem item);
+                // 从未通过GetConfigItem获取的条目没有暂存，也就没有可回滚的修改
+                if (!StashItems.TryGetValue(key, out ConfigItem itemStashed))
+                {
+                    return;
+                }
 
                 // 如果没有修改则不进行操作
                 if (item != null && item.Equals2(itemStashed))
@@ -369,7 +390,7 @@ namespace Prometheus.Configuration
                         continue;
                     }
 
-                    var item = ConfigItems[key];
+                    ConfigItems.TryGetValue(key, out var item);
                     //保存
                     if (keyValuePair.Value != null)
                     {

@@ -74,6 +74,9 @@ namespace Prometheus.Configuration.Tests
                 if (m.ConfigItem is SavedItem) { notified = m.ConfigItem; received.Set(); }
             });
             ProConfiguration.Instance.RegisterConfigLoader<SavedItem>(new YamlConfigLoader(file));
+            new SavedItem {Port = 1}.Save();
+            new SavedItem().Rollback();
+            Assert.Equal(0, new FileInfo(file).Length);
 
             ProConfiguration.Instance.GetConfigItem(out SavedItem item);
             item.Port = 9527;
@@ -163,7 +166,6 @@ namespace Prometheus.Configuration.Tests
             target.RegisterConfigLoader<YamlItem>(new YamlConfigLoader(PathOf("b.yml")));
             target.RegisterConfigLoader<JsonItem>(new JsonConfigLoader(PathOf("b.json"), true));
             target.GetConfigItem(out YamlItem _);
-            target.GetConfigItem(out JsonItem _);
             target.ImportJsonStr(exported);
 
             var reloaded = new ProConfiguration();
