@@ -27,7 +27,7 @@ namespace Com.Obberex.IoT.Dragonfly.Bridge
 
     public static string ClrPath { get; private set; }
 
-    /// <summary>经DragonflyBridgeInterceptor代理的桥接对象：记录每次调用，调用失败时只记录日志</summary>
+    /// <summary>经DragonflyBridgeInterceptor代理的桥接对象：记录每次调用，调用失败时记录日志后把异常抛给调用方</summary>
     private static IDragonflyBridge Intercepted(IDragonflyBridge bridge)
     {
       return ProxyGenerator.CreateInterfaceProxyWithTarget(bridge, new DragonflyBridgeInterceptor());

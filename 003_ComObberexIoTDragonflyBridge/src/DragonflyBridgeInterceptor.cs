@@ -17,6 +17,7 @@ namespace Com.Obberex.IoT.Dragonfly.Bridge
       catch (System.Exception ex)
       {
         this.Error($"DragonFlyBridge: Call Method {methodName} Failed, error={ex}");
+        throw;
       }
     }
   }

@@ -61,8 +61,9 @@ namespace Com.Obberex.IoT.Dragonfly.Bridge
           OnReceivedDragonflyWithCloudInfo.Invoke(new DragonflyCommand(chType, str));
         }
       }
-      catch
+      catch (Exception ex)
       {
+        this.Error($"DragonflyWithCloudCompensateService: callback message {tinyCmdType} failed, error={ex}");
       }
     }
   }

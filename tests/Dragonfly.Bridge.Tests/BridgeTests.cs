@@ -106,6 +106,9 @@ namespace Dragonfly.Bridge.Tests
       Assert.True(Messages.TryTake(out _, 3000));
       Assert.True(Messages.TryTake(out _, 3000));
 
+      Assert.Throws<NullReferenceException>(() => bridge.SendTinyCommand(null));
+      Assert.True(Logged("Call Method SendTinyCommand Failed"));
+
       DragonflyBridgeInitializer.EnableUsbHid(false);
       bridge.SendTinyCommand(new DragonflyCommand(DragonflyMessageType.LedText, "hello"));
       Assert.False(Messages.TryTake(out _, 300));
