@@ -88,7 +88,7 @@ namespace Pos.Client.Tests
             {
                 using (var server = new ThriftTestServer(5000))
                 {
-                    server.Handler.PingDelay = 800;
+                    server.Handler.PingDelay = 700;
                     client.CreateClient("127.0.0.1", server.Port);
                     Assert.False(client.PosPingReport(true));
                     client.Dispose();
