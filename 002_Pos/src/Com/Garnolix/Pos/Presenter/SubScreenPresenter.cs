@@ -5,6 +5,7 @@ using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Net;
+using System.Net.Sockets;
 using System.Runtime.InteropServices;
 using System.Threading;
 using System.Timers;
@@ -196,7 +197,7 @@ namespace Com.Garnolix.Pos.Presenter
                 {
                     // a host name binds the IPv4 address it resolves to
                     ipAddress = Dns.GetHostAddresses(uri.Host)
-                        .First(a => a.AddressFamily == System.Net.Sockets.AddressFamily.InterNetwork);
+                        .First(a => a.AddressFamily == AddressFamily.InterNetwork);
                 }
                 CreateThriftService(ipAddress, uri.Port);
             }, ex => { this.Error("Start Thrift Service failed. ", ex); });
