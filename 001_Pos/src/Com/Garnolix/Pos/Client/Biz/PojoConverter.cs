@@ -9,9 +9,9 @@ namespace Com.Garnolix.Pos.Client.Biz
         private static readonly DateTime UnixEpoch =
             TimeZone.CurrentTimeZone.ToLocalTime(new DateTime(1970, 1, 1));
 
-        private static TR IntToEnum<TR>(int s, TR defaultVal = default(TR))
+        private static TR IntToEnum<TR>(int value, TR defaultVal = default(TR))
         {
-            return (TR) Enum.ToObject(typeof(TR), s);
+            return (TR) Enum.ToObject(typeof(TR), value);
         }
 
         private static FbPosGoodsDTO ConvertToFbPosGoodsDTO(PosGoods goods)

@@ -164,9 +164,9 @@ namespace Com.Garnolix.Pos.Client.ThriftLink
             }
         }
 
-        private void CatchExceptionLogger(string memthod, Exception ex)
+        private void CatchExceptionLogger(string method, Exception ex)
         {
-            this.Error($"ClientManager-{memthod} error：{ex.Message}");
+            this.Error($"ClientManager-{method} error：{ex.Message}");
         }
 
         public void PosConfigReport(PosConfigReportEntity entity)

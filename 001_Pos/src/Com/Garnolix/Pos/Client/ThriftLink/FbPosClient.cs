@@ -221,17 +221,17 @@ namespace Com.Garnolix.Pos.Client.ThriftLink
         /// </summary>
         private FbPosCurrentTimeReportType ConvertToFbPosCurrentTimeReport(Com.Garnolix.Pos.Entity.PosCurrentTimeReportType report)
         {
-            FbPosCurrentTimeReportType fbPosCashierReportType = FbPosCurrentTimeReportType.Visible;
+            FbPosCurrentTimeReportType fbPosCurrentTimeReportType = FbPosCurrentTimeReportType.Visible;
             switch (report)
             {
                 case Com.Garnolix.Pos.Entity.PosCurrentTimeReportType.Visible:
-                    fbPosCashierReportType = FbPosCurrentTimeReportType.Visible;
+                    fbPosCurrentTimeReportType = FbPosCurrentTimeReportType.Visible;
                     break;
                 case Com.Garnolix.Pos.Entity.PosCurrentTimeReportType.Hidden:
-                    fbPosCashierReportType = FbPosCurrentTimeReportType.Hidden;
+                    fbPosCurrentTimeReportType = FbPosCurrentTimeReportType.Hidden;
                     break;
             }
-            return fbPosCashierReportType;
+            return fbPosCurrentTimeReportType;
         }
         /// <summary>
         /// Sends whether the clock is shown, together with the time as a millisecond count from
@@ -287,26 +287,26 @@ namespace Com.Garnolix.Pos.Client.ThriftLink
         /// </summary>
         private FbPosSettlementReportType ConvertToFbPosSettlementReport(Com.Garnolix.Pos.Entity.PosSettlementReportType report)
         {
-            FbPosSettlementReportType fbPosCashierReportType = FbPosSettlementReportType.OverTime;
+            FbPosSettlementReportType fbPosSettlementReportType = FbPosSettlementReportType.OverTime;
             switch (report)
             {
                 case Com.Garnolix.Pos.Entity.PosSettlementReportType.Success:
-                    fbPosCashierReportType = FbPosSettlementReportType.Success;
+                    fbPosSettlementReportType = FbPosSettlementReportType.Success;
                     break;
                 case Com.Garnolix.Pos.Entity.PosSettlementReportType.Fail:
-                    fbPosCashierReportType = FbPosSettlementReportType.Fail;
+                    fbPosSettlementReportType = FbPosSettlementReportType.Fail;
                     break;
                 case Com.Garnolix.Pos.Entity.PosSettlementReportType.OverTime:
-                    fbPosCashierReportType = FbPosSettlementReportType.OverTime;
+                    fbPosSettlementReportType = FbPosSettlementReportType.OverTime;
                     break;
                 case Com.Garnolix.Pos.Entity.PosSettlementReportType.Paying:
-                    fbPosCashierReportType = FbPosSettlementReportType.Paying;
+                    fbPosSettlementReportType = FbPosSettlementReportType.Paying;
                     break;
                 case Com.Garnolix.Pos.Entity.PosSettlementReportType.WaitingForSettlement:
-                    fbPosCashierReportType = FbPosSettlementReportType.WaitingForSettlement;
+                    fbPosSettlementReportType = FbPosSettlementReportType.WaitingForSettlement;
                     break;
             }
-            return fbPosCashierReportType;
+            return fbPosSettlementReportType;
         }
         public void PosSettlementReport(Com.Garnolix.Pos.Entity.PosSettlementReportEntity entity)
         {
@@ -343,23 +343,23 @@ namespace Com.Garnolix.Pos.Client.ThriftLink
         /// </summary>
         private FbPosMemberReportType ConvertToFbPosMemberReport(Com.Garnolix.Pos.Entity.PosMemberReportType report)
         {
-            FbPosMemberReportType fbPosCashierReportType = FbPosMemberReportType.CloseQRCode;
+            FbPosMemberReportType fbPosMemberReportType = FbPosMemberReportType.CloseQRCode;
             switch (report)
             {
                 case Com.Garnolix.Pos.Entity.PosMemberReportType.InputMemberInfo:
-                    fbPosCashierReportType = FbPosMemberReportType.InputMemberInfo;
+                    fbPosMemberReportType = FbPosMemberReportType.InputMemberInfo;
                     break;
                 case Com.Garnolix.Pos.Entity.PosMemberReportType.CancelMemberInfo:
-                    fbPosCashierReportType = FbPosMemberReportType.CancelMemberInfo;
+                    fbPosMemberReportType = FbPosMemberReportType.CancelMemberInfo;
                     break;
                 case Com.Garnolix.Pos.Entity.PosMemberReportType.CloseQRCode:
-                    fbPosCashierReportType = FbPosMemberReportType.CloseQRCode;
+                    fbPosMemberReportType = FbPosMemberReportType.CloseQRCode;
                     break;
                 case Com.Garnolix.Pos.Entity.PosMemberReportType.ShowQRCode:
-                    fbPosCashierReportType = FbPosMemberReportType.ShowQRCode;
+                    fbPosMemberReportType = FbPosMemberReportType.ShowQRCode;
                     break;
             }
-            return fbPosCashierReportType;
+            return fbPosMemberReportType;
         }
         /// <summary>
         /// Sends the member's QR string, name, phone and balance; a null balance is sent as 0.
@@ -399,17 +399,17 @@ namespace Com.Garnolix.Pos.Client.ThriftLink
         /// </summary>
         private FbPosDisplayImageReportType ConvertToFbPosDisplayImageReportType(Com.Garnolix.Pos.Entity.PosDisplayImageReportType report)
         {
-            FbPosDisplayImageReportType fbPosCashierReportType = FbPosDisplayImageReportType.Open;
+            FbPosDisplayImageReportType fbPosDisplayImageReportType = FbPosDisplayImageReportType.Open;
             switch (report)
             {
                 case Com.Garnolix.Pos.Entity.PosDisplayImageReportType.Close:
-                    fbPosCashierReportType = FbPosDisplayImageReportType.Close;
+                    fbPosDisplayImageReportType = FbPosDisplayImageReportType.Close;
                     break;
                 case Com.Garnolix.Pos.Entity.PosDisplayImageReportType.Open:
-                    fbPosCashierReportType = FbPosDisplayImageReportType.Open;
+                    fbPosDisplayImageReportType = FbPosDisplayImageReportType.Open;
                     break;
             }
-            return fbPosCashierReportType;
+            return fbPosDisplayImageReportType;
         }
         /// <summary>
         /// Sends the advertising image list and carousel settings; a null SwiperSpeed becomes 0 and
@@ -477,7 +477,7 @@ namespace Com.Garnolix.Pos.Client.ThriftLink
                     };
                     // The callback ends the call, so a failed reopen or ping is logged and tears the
                     // link down like any other failure.
-                    var timeOut = action.BeginInvoke(ar =>
+                    var asyncResult = action.BeginInvoke(ar =>
                     {
                         try
                         {
@@ -491,9 +491,9 @@ namespace Com.Garnolix.Pos.Client.ThriftLink
                     // Waits at most 500 ms; if the ping has not finished by then, isOpen is still
                     // false and the link is reported as down. The wait handle is closed once the
                     // call has finished, as nothing sets it after that.
-                    if (timeOut.AsyncWaitHandle.WaitOne(500))
+                    if (asyncResult.AsyncWaitHandle.WaitOne(500))
                     {
-                        timeOut.AsyncWaitHandle.Close();
+                        asyncResult.AsyncWaitHandle.Close();
                     }
                 }
                 // The link counts as up only if the service answered true in time and Dispose has
@@ -537,9 +537,9 @@ namespace Com.Garnolix.Pos.Client.ThriftLink
         /// whole connection. Any single failed call therefore cuts off all later sends until
         /// CreateClient runs again.
         /// </summary>
-        private void CatchExceptionLogger(string memthod, Exception ex)
+        private void CatchExceptionLogger(string method, Exception ex)
         {
-            ClientLoggerEvent?.Invoke($"FbPosClient-{memthod} error：{ex.Message}");
+            ClientLoggerEvent?.Invoke($"FbPosClient-{method} error：{ex.Message}");
             Dispose();
         }
 
