@@ -71,12 +71,11 @@ namespace Com.Garnolix.Pos.Client.CpWebLink
         /// </summary>
         private static byte[] Serialize(TAbstractBase data)
         {
-            using (var toMs = new System.IO.MemoryStream())
+            using (var memoryStream = new System.IO.MemoryStream())
             {
-                var to = new TStreamTransport(null, toMs); //can't read
-                data.Write(new TBinaryProtocol(to));
-                var from = toMs.ToArray();
-                return from;
+                var transport = new TStreamTransport(null, memoryStream); //can't read
+                data.Write(new TBinaryProtocol(transport));
+                return memoryStream.ToArray();
             }
         }
     }

@@ -275,8 +275,7 @@ namespace Com.Garnolix.Pos.Client.ThriftLink
         /// </summary>
         private long ConvertDateTimeToLong(DateTime dt)
         {
-            const int time = 1970;
-            DateTime timeStampStartTime = TimeZone.CurrentTimeZone.ToLocalTime(new DateTime(time, 1, 1));
+            DateTime timeStampStartTime = TimeZone.CurrentTimeZone.ToLocalTime(new DateTime(1970, 1, 1));
             TimeSpan toNow = dt.Subtract(timeStampStartTime);
             long timeStamp = toNow.Ticks;
             timeStamp = long.Parse(timeStamp.ToString().Substring(0, timeStamp.ToString().Length -4));
