@@ -18,12 +18,12 @@ namespace Com.Garnolix.Pos.Storage
         {
             if (string.IsNullOrEmpty(url))
                 return string.Empty;
-            var url2 = new Uri(url);
+            var uri = new Uri(url);
 
             //用url的Host和PathAndQuery的md5作为缓存文件名
-            var strMd5String = (url2.Host + url2.PathAndQuery).ToLower();
+            var strMd5String = (uri.Host + uri.PathAndQuery).ToLower();
             var strMd5 = HashingUtil.Md5(strMd5String, false);
-            var extension = Path.GetExtension(url2.LocalPath);
+            var extension = Path.GetExtension(uri.LocalPath);
             if (string.IsNullOrEmpty(extension)) extension = AppStorage.Instance.ImageSuffixName;
             var localCacheFileName = Path.Combine(AppStorage.Instance.CustomerScreenCacheDirectory, strMd5 + extension);
             return localCacheFileName;

@@ -31,10 +31,10 @@ namespace Com.Garnolix.Pos.UserControls
 
         private void UserControl_IsVisibleChanged(object sender, DependencyPropertyChangedEventArgs e)
         {
-            var b = (bool) e.NewValue;
+            var isVisible = (bool) e.NewValue;
             try
             {
-                if (b) sbDot?.Begin();
+                if (isVisible) sbDot?.Begin();
                 else sbDot?.Stop();
             }
             catch (Exception)

@@ -1,9 +1,9 @@
 /*
  * Loads product images for WPF controls off the UI thread and hands them back on each control's
- * dispatcher. AsyncLoadImage queues LoadImage2 on the loader worker, and LoadImage2 picks a loader
- * by URI scheme. The web path looks in the in-memory cache, then in the disk cache file, and only
- * then downloads on the download worker, with disk writes queued on a third worker. Memory and
- * disk entries share one key, the path from LocalCacheFileManager.GetPicCacheFile, and
+ * dispatcher. AsyncLoadImage queues LoadImageByScheme on the loader worker, and LoadImageByScheme
+ * picks a loader by URI scheme. The web path looks in the in-memory cache, then in the disk cache
+ * file, and only then downloads on the download worker, with disk writes queued on a third worker.
+ * Memory and disk entries share one key, the path from LocalCacheFileManager.GetPicCacheFile, and
  * _fileOperationsSync orders the file reads and writes that take it. Each result is frozen, then
  * passed to the caller's callback and then to OnImgLoadCompleted.
  */
@@ -37,8 +37,8 @@ namespace Com.Garnolix.Pos.Utils.ImageAsync
             InstanceHelper<ImageLoaderBackgroundExecutor>.GetInstance(() => new ImageLoaderBackgroundExecutor());
 
         /// <summary>
-        /// Runs the LoadImage2 tasks queued by AsyncLoadImage; ClearPendingTasks empties only this
-        /// worker's queue, so downloads and cache writes already queued still run.
+        /// Runs the LoadImageByScheme tasks queued by AsyncLoadImage; ClearPendingTasks empties
+        /// only this worker's queue, so downloads and cache writes already queued still run.
         /// </summary>
         private readonly BackgroundConcurrencyWorker _imageLoaderWorker;
         /// <summary>
@@ -86,7 +86,7 @@ namespace Com.Garnolix.Pos.Utils.ImageAsync
         /// </summary>
         private readonly object _fileOperationsSync = new object();
 
-        private delegate void ImageDownloadCompeteDelegate(string imageUrl);
+        private delegate void ImageDownloadCompleteDelegate(string imageUrl);
 
         /// <summary>
         /// Signature shared by the per-call callback and OnImgLoadCompleted; both receive the
@@ -128,9 +128,9 @@ namespace Com.Garnolix.Pos.Utils.ImageAsync
             // A null or empty URL is dropped here, with no callback and no event.
             if (string.IsNullOrEmpty(imageUrl)) return;
 
-            // Only queues the work; failures inside LoadImage2 are logged and never reach the
-            // callback.
-            _imageLoaderWorker.EnqueueTask(() => LoadImage2(image, imageUrl, callback));
+            // Only queues the work; failures inside LoadImageByScheme are logged and never reach
+            // the callback.
+            _imageLoaderWorker.EnqueueTask(() => LoadImageByScheme(image, imageUrl, callback));
         }
 
         /// <summary>
@@ -421,10 +421,10 @@ namespace Com.Garnolix.Pos.Utils.ImageAsync
                     using (var dataAvailable = new MemoryStream())
                     {
                         //1.从内存Cache中尝试加载
-                        var bitString = (byte[]) _imgCache.Get(localCacheFile, CacheRegion);
+                        var imageData = (byte[]) _imgCache.Get(localCacheFile, CacheRegion);
                         
                         //2.从磁盘Cache中尝试加载
-                        if (bitString == null && File.Exists(localCacheFile))
+                        if (imageData == null && File.Exists(localCacheFile))
                         {
                             try
                             {
@@ -435,9 +435,9 @@ namespace Com.Garnolix.Pos.Utils.ImageAsync
                                 // read half written.
                                 lock (_fileOperationsSync)
                                 {
-                                    bitString = File.ReadAllBytes(localCacheFile);
+                                    imageData = File.ReadAllBytes(localCacheFile);
                                 }
-                                _imgCache.Add(localCacheFile, bitString, _imageCachePolicy, CacheRegion);
+                                _imgCache.Add(localCacheFile, imageData, _imageCachePolicy, CacheRegion);
                             }
                             catch (Exception e)
                             {
@@ -445,9 +445,9 @@ namespace Com.Garnolix.Pos.Utils.ImageAsync
                             }
                         }
 
-                        if (bitString != null)
+                        if (imageData != null)
                         {
-                            dataAvailable.Write(bitString, 0, bitString.Length);
+                            dataAvailable.Write(imageData, 0, imageData.Length);
                             dataAvailable.Position = 0;
                         }
                         
@@ -537,7 +537,7 @@ namespace Com.Garnolix.Pos.Utils.ImageAsync
         /// callback and then OnImgLoadCompleted on the control's dispatcher, and on failure it only
         /// logs.
         /// </summary>
-        private void LoadImage2(FrameworkElement image, string imageUrl, ImageLoadCompleteDelegate callback)
+        private void LoadImageByScheme(FrameworkElement image, string imageUrl, ImageLoadCompleteDelegate callback)
         {
             var uri = GenericUtil.SafeSupply(this, () => imageUrl.StartsWith("/Resources/")
                 ? new Uri($"pack://application:,,,{imageUrl}")
@@ -558,13 +558,13 @@ namespace Com.Garnolix.Pos.Utils.ImageAsync
                             if (p.CanFreeze) p.Freeze();
 
                             // A null Dispatcher means nothing is invoked; the object array fills
-                            // img, uri0 and bmp in that order, and the per-call callback runs
+                            // img, url and bmp in that order, and the per-call callback runs
                             // before the event.
                             image.Dispatcher?.BeginInvoke(new Action<FrameworkElement, string, BitmapImage>(
-                                (img, uri0, bmp) =>
+                                (img, url, bmp) =>
                                 {
-                                    callback?.Invoke(img, uri0, bmp);
-                                    OnImgLoadCompleted?.Invoke(img, uri0, bmp);
+                                    callback?.Invoke(img, url, bmp);
+                                    OnImgLoadCompleted?.Invoke(img, url, bmp);
                                 }), new object[] {image, imageUrl, p});
                         })
                         .Catch((ex) => { AppLogger.Error(this, $@"Loading {imageUrl} failed, {ex}"); });
@@ -579,10 +579,10 @@ namespace Com.Garnolix.Pos.Utils.ImageAsync
                             if (p.CanFreeze) p.Freeze();
 
                             image.Dispatcher?.BeginInvoke(new Action<FrameworkElement, string, BitmapImage>(
-                                (img, uri0, bmp) =>
+                                (img, url, bmp) =>
                                 {
-                                    callback?.Invoke(img, uri0, bmp);
-                                    OnImgLoadCompleted?.Invoke(img, uri0, bmp);
+                                    callback?.Invoke(img, url, bmp);
+                                    OnImgLoadCompleted?.Invoke(img, url, bmp);
                                 }), new object[] {image, imageUrl, p});
                         })
                         .Catch((ex) => { AppLogger.Error(this, $@"Loading {imageUrl} failed, {ex}"); });
@@ -596,10 +596,10 @@ namespace Com.Garnolix.Pos.Utils.ImageAsync
                             if (p.CanFreeze) p.Freeze();
 
                             image.Dispatcher?.BeginInvoke(new Action<FrameworkElement, string, BitmapImage>(
-                                (img, uri0, bmp) =>
+                                (img, url, bmp) =>
                                 {
-                                    callback?.Invoke(img, uri0, bmp);
-                                    OnImgLoadCompleted?.Invoke(img, uri0, bmp);
+                                    callback?.Invoke(img, url, bmp);
+                                    OnImgLoadCompleted?.Invoke(img, url, bmp);
                                 }), new object[] {image, imageUrl, p});
                         }).Catch((ex) => { AppLogger.Error(this, $@"Loading {imageUrl} failed, {ex}"); });
                     break;
@@ -612,10 +612,10 @@ namespace Com.Garnolix.Pos.Utils.ImageAsync
                             if (p.CanFreeze) p.Freeze();
 
                             image.Dispatcher?.BeginInvoke(new Action<FrameworkElement, string, BitmapImage>(
-                                (img, uri0, bmp) =>
+                                (img, url, bmp) =>
                                 {
-                                    callback?.Invoke(img, uri0, bmp);
-                                    OnImgLoadCompleted?.Invoke(img, uri0, bmp);
+                                    callback?.Invoke(img, url, bmp);
+                                    OnImgLoadCompleted?.Invoke(img, url, bmp);
                                 }), new object[] {image, imageUrl, p});
                         }).Catch((ex) => { AppLogger.Error(this, $@"Loading {imageUrl} failed, {ex}"); });
                     break;
@@ -631,10 +631,10 @@ namespace Com.Garnolix.Pos.Utils.ImageAsync
                             if (p.CanFreeze) p.Freeze();
 
                             image.Dispatcher?.BeginInvoke(new Action<FrameworkElement, string, BitmapImage>(
-                                (img, uri0, bmp) =>
+                                (img, url, bmp) =>
                                 {
-                                    callback?.Invoke(img, uri0, bmp);
-                                    OnImgLoadCompleted?.Invoke(img, uri0, bmp);
+                                    callback?.Invoke(img, url, bmp);
+                                    OnImgLoadCompleted?.Invoke(img, url, bmp);
                                 }), new object[] {image, imageUrl, p});
                         }).Catch((ex) => { AppLogger.Error(this, $@"Loading {imageUrl} failed, {ex}"); });
                     break;
@@ -742,10 +742,10 @@ namespace Com.Garnolix.Pos.Utils.ImageAsync
                 if (localBitmapImage.CanFreeze) localBitmapImage.Freeze();
 
                 image.Dispatcher?.BeginInvoke(new Action<FrameworkElement, string, BitmapImage>(
-                    (img, uri0, bmp) =>
+                    (img, url, bmp) =>
                     {
-                        callback?.Invoke(img, uri0, bmp);
-                        OnImgLoadCompleted?.Invoke(img, uri0, bmp);
+                        callback?.Invoke(img, url, bmp);
+                        OnImgLoadCompleted?.Invoke(img, url, bmp);
                     }), new object[] {image, imageUrl, localBitmapImage});
             }
             catch (Exception ex)

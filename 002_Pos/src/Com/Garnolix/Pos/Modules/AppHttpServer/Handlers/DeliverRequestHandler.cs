@@ -97,10 +97,10 @@ namespace Com.Garnolix.Pos.Modules.AppHttpServer.Handlers
                 else if (ObjectInvoker.EqualsIgnoreCase(PosDisplayImageReport, pathKey,
                     StringComparison.InvariantCultureIgnoreCase))
                 {
-                    var posCashierReportDto = Read<FbPosDisplayImageReportDTO>(content);
-                    resultObj = posCashierReportDto;
+                    var posDisplayImageReportDto = Read<FbPosDisplayImageReportDTO>(content);
+                    resultObj = posDisplayImageReportDto;
                     _worker.EnqueueTask(
-                        () => _supplier().PosDisplayImageReport(posCashierReportDto));
+                        () => _supplier().PosDisplayImageReport(posDisplayImageReportDto));
                 }
                 else if (ObjectInvoker.EqualsIgnoreCase(
                     PosConfigReport, pathKey, StringComparison.InvariantCultureIgnoreCase))
