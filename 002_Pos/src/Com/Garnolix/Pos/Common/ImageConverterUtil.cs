@@ -54,11 +54,10 @@ namespace Com.Garnolix.Pos.Common
 
         public ImageSource ChangeIconToImageSource(Icon icon)
         {
-            var iconBitmap = System.Windows.Interop.Imaging.CreateBitmapSourceFromHIcon(
+            return System.Windows.Interop.Imaging.CreateBitmapSourceFromHIcon(
                 icon.Handle, 
                 System.Windows.Int32Rect.Empty,
                 System.Windows.Media.Imaging.BitmapSizeOptions.FromEmptyOptions());
-            return iconBitmap;
         }
 
         /// <summary>

@@ -84,9 +84,9 @@ namespace Com.Garnolix.Pos.Common
                 window.Width = workingArea.Width;
                 window.Height = workingArea.Height;
                 window.WindowState = WindowState.Maximized;
-                AppStorage.Instance.Left = (int)workingArea.Left;
-                AppStorage.Instance.Top = (int)workingArea.Top;
-                AppStorage.Instance.Width = (int)workingArea.Width;
+                AppStorage.Instance.Left = workingArea.Left;
+                AppStorage.Instance.Top = workingArea.Top;
+                AppStorage.Instance.Width = workingArea.Width;
                 AppStorage.Instance.Height = (int)window.Height;
             };
         }

@@ -54,7 +54,7 @@ namespace Com.Garnolix.Pos.Handler
                 ShouldTotalAmount = (decimal) dto.ShouldTotalAmount,
                 MemberPrice = (decimal) dto.MemberPrice,
                 IsMemberPrice = dto.IsMemberPrice,
-                ValuationType = (EValuationType) (int) dto.ValuationType,
+                ValuationType = (EValuationType) dto.ValuationType,
                 GoodsImage = dto.GoodsImage,
                 IsResort = dto.IsResort
             };

@@ -35,9 +35,8 @@ namespace Com.Garnolix.Pos.Logger
                     Layout = Layout.FromString("${longdate}|[${threadid}]|${level:uppercase=true}|${logger}|${message}")
                 };
 
-                var async = fileTarget;
-                config.AddTarget("DailyRollAppender", async);
-                config.LoggingRules.Add(new LoggingRule("*", LogLevel.Debug, async));
+                config.AddTarget("DailyRollAppender", fileTarget);
+                config.LoggingRules.Add(new LoggingRule("*", LogLevel.Debug, fileTarget));
 
                 LogManager.Configuration = config;
                 _logger = LogManager.GetLogger(AppDomain.CurrentDomain.FriendlyName);

@@ -33,7 +33,6 @@ namespace Com.Garnolix.Pos.Presenter
             framework.Loaded += (sender, args) => OnLoad();
             framework.Unloaded += (sender, args) =>
             {
-                var name = GetType().FullName;
                 OnUnload();
             };
             AttachedFrameworkElement = framework;

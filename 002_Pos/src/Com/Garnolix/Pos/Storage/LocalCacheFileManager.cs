@@ -25,8 +25,7 @@ namespace Com.Garnolix.Pos.Storage
             var strMd5 = HashingUtil.Md5(strMd5String, false);
             var extension = Path.GetExtension(uri.LocalPath);
             if (string.IsNullOrEmpty(extension)) extension = AppStorage.Instance.ImageSuffixName;
-            var localCacheFileName = Path.Combine(AppStorage.Instance.CustomerScreenCacheDirectory, strMd5 + extension);
-            return localCacheFileName;
+            return Path.Combine(AppStorage.Instance.CustomerScreenCacheDirectory, strMd5 + extension);
         }
     }
 }

@@ -7,14 +7,13 @@ namespace Com.Garnolix.Pos.ValueConverter
     {
         public override object Convert(object[] values, Type targetType, object parameter, CultureInfo culture)
         {
-            var val = values;
-            if (val == null)
+            if (values == null)
             {
                 return null;
             }
 
-            var name = val[0]?.ToString();
-            var phoneNumber = val[1]?.ToString();
+            var name = values[0]?.ToString();
+            var phoneNumber = values[1]?.ToString();
             if (string.IsNullOrEmpty(name))
             {
                 return phoneNumber;
