@@ -20,7 +20,7 @@ namespace Com.Garnolix.Pos.Utils.ImageAsync
 
         public static readonly DependencyProperty SourceProperty = DependencyProperty.RegisterAttached("Source",
             typeof(string),
-            typeof(AsyncImageLoader), new PropertyMetadata(OnSourceWithSourceChanged));
+            typeof(AsyncImageLoader), new PropertyMetadata(OnSourceChanged));
 
         public static string GetSource(FrameworkElement image)
         {
@@ -89,7 +89,7 @@ namespace Com.Garnolix.Pos.Utils.ImageAsync
             }
         }
 
-        private static void OnSourceWithSourceChanged(DependencyObject o, DependencyPropertyChangedEventArgs e)
+        private static void OnSourceChanged(DependencyObject o, DependencyPropertyChangedEventArgs e)
         {
             if (o is Image || o is Border)
             {
