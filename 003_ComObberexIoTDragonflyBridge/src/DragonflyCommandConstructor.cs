@@ -11,7 +11,7 @@ namespace Com.Obberex.IoT.Dragonfly.Bridge
     public static DragonflyCommand PhysicalCancelCommand = CancelCommand(true);
     public static DragonflyCommand AttemptCancelCommand = CancelCommand(false);
     public static DragonflyCommand SettingsCommand = CreateSettingsCommand();
-    public static DragonflyCommand FaceScanCommandCommand = CreateFaceScanCommand();
+    public static DragonflyCommand FaceScanCommand = CreateFaceScanCommand();
 
     //constructs
     private static DragonflyCommand ConnectionCheck()
@@ -147,21 +147,21 @@ namespace Com.Obberex.IoT.Dragonfly.Bridge
     }
 
     /// <summary>提交预约订单</summary>
-    /// <param name="application"></param>
+    /// <param name="bookingOrder"></param>
     /// <returns></returns>
-    public static DragonflyIoTCommand TakeOrder(FsBookingOrder application)
+    public static DragonflyIoTCommand TakeOrder(FsBookingOrder bookingOrder)
     {
-      return CreateFbIoTCommand("BOOKING", application);
+      return CreateFbIoTCommand("BOOKING", bookingOrder);
     }
     
     /// <summary>接收预约订单成功消息</summary>
-    /// <param name="_takeOrderCount"></param>
+    /// <param name="takeOrderCount"></param>
     /// <returns></returns>
-    public static DragonflyCommand TakeOrderResult(int _takeOrderCount)
+    public static DragonflyCommand TakeOrderResult(int takeOrderCount)
     {
         var command = new
         {
-            count = _takeOrderCount,
+            count = takeOrderCount,
             status = true
         };
         return CreateFbIoTCommand("BOOKING_SUCCESS", command);

@@ -50,7 +50,7 @@ namespace Dragonfly.Bridge.Tests
 
       Assert.Equal((DragonflyMessageType.ServerPush, ""), (DragonflyCommandConstructor.SettingsCommand.MessageType,
         DragonflyCommandConstructor.SettingsCommand.Content));
-      Assert.Equal(DragonflyMessageType.ListenFace, DragonflyCommandConstructor.FaceScanCommandCommand.MessageType);
+      Assert.Equal(DragonflyMessageType.ListenFace, DragonflyCommandConstructor.FaceScanCommand.MessageType);
     }
 
     [Theory]
