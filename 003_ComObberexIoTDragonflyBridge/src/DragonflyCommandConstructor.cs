@@ -5,7 +5,6 @@ namespace Com.Obberex.IoT.Dragonfly.Bridge
 {
   /// <summary>Dragonfly指令构造器</summary>
   public class DragonflyCommandConstructor
-  
   {
     public static DragonflyCommand ConnectionCheckCommand = ConnectionCheck();
     public static DragonflyCommand PhysicalCancelCommand = CancelCommand(true);
@@ -16,22 +15,20 @@ namespace Com.Obberex.IoT.Dragonfly.Bridge
     //constructs
     private static DragonflyCommand ConnectionCheck()
     {
-      var fsCommand = new  FsIoTObjectCommand("CONNECTION_TEST", new object());
+      var fsCommand = new FsIoTObjectCommand("CONNECTION_TEST", new object());
       return new DragonflyIoTCommand(fsCommand);
     }
 
     private static DragonflyCommand CancelCommand(bool physical = true)
     {
-      DragonflyCancelCommand command = new DragonflyCancelCommand(physical);
-      return command;
+      return new DragonflyCancelCommand(physical);
     }
     
     /// <summary>创建DragonflyCommand对象</summary>
     /// <returns></returns>
     private static DragonflyCommand CreateSettingsCommand()
     {
-      DragonflyCommand command = new DragonflyCommand(DragonflyMessageType.ServerPush, "");
-      return command;
+      return new DragonflyCommand(DragonflyMessageType.ServerPush, "");
     }
 
     /// <summary>墙贴支付</summary>
@@ -106,8 +103,7 @@ namespace Com.Obberex.IoT.Dragonfly.Bridge
 
     private static DragonflyCommand CreateFaceScanCommand()
     {
-      DragonflyCommand command = new DragonflyCommand(DragonflyMessageType.ListenFace, "");
-      return command;
+      return new DragonflyCommand(DragonflyMessageType.ListenFace, "");
     }
     
     /// <summary>FACE-SDKAndroid平板后退事件</summary>

@@ -10,7 +10,7 @@ namespace Com.Obberex.IoT.Dragonfly.Bridge
     private bool _enableUsbSerial = false;
     private bool _enableHid = true;
 
-    public DragonflyWithCloudCompensateService() : base()
+    public DragonflyWithCloudCompensateService()
     {
       AliTinyAPI.m_pCbDragonfly = QtTestCallback;
       AliTinyAPI.SetDragonflyCallback(AliTinyAPI.m_pCbDragonfly);
@@ -54,7 +54,7 @@ namespace Com.Obberex.IoT.Dragonfly.Bridge
       try
       {
         string str = info.ToString();
-        var type = (DragonflyNativeMessageType) Enum.ToObject(typeof(DragonflyNativeMessageType), tinyCmdType);
+        var type = (DragonflyNativeMessageType) tinyCmdType;
         if (OnReceivedDragonflyWithCloudInfo != null && !string.IsNullOrEmpty(str) && type == DragonflyNativeMessageType.CmdShortJson)
         {
           DragonflyMessageType chType = DragonflyMessageConvert.ConvertToDragonflyMessageType(type);
