@@ -98,8 +98,6 @@ namespace Prometheus.Configuration
                     // 这会导致值过去以后修改被同步了，默认不是我们想要的结果
                     if (ConfigItems.ContainsKey(configName) && ConfigItems[configName] is T)
                     {
-                        item = (T)ConfigItems[configName];
-
                         // 映射出现的实例，这里不应该修改当前已保存的内容
                         var tInstance = ((T)ConfigItems[configName]).DeepClone();
                         StashItems[configName] = tInstance;
@@ -112,7 +110,7 @@ namespace Prometheus.Configuration
                     // 防治对象为默认状态，提升程序的健壮性！
                     item = new T();
                     StashItems[configName] = item;
-                    ConfigItems[configName] = ((T) item).DeepClone();
+                    ConfigItems[configName] = item.DeepClone();
 
 					return true;
                 }
@@ -144,7 +142,7 @@ namespace Prometheus.Configuration
                     // 如果ConfigItems没有该项，则生成
                     if (item == null)
                     {
-                        item = (ConfigItem) itemStashed.DeepClone();
+                        item = itemStashed.DeepClone();
                         ConfigItems[key] = item;
                     }
 
@@ -203,7 +201,7 @@ namespace Prometheus.Configuration
                 // 如果ConfigItems没有该项，则生成
                 if (item == null)
                 {
-                    item = (ConfigItem)itemStashed.DeepClone();
+                    item = itemStashed.DeepClone();
                     ConfigItems[key] = item;
                 }
 
@@ -262,7 +260,7 @@ namespace Prometheus.Configuration
                 if (item == null)
                 {
                     var temp = JsonConvert.SerializeObject(itemStashed);
-                    item = (ConfigItem)JsonConvert.DeserializeObject<T>(temp);
+                    item = JsonConvert.DeserializeObject<T>(temp);
                     ConfigItems[key] = item;
                 }
 
@@ -377,8 +375,8 @@ namespace Prometheus.Configuration
         public void ImportJsonStr(string jsonStr)
         {
             var deserializer = new DeserializerBuilder().WithNamingConvention(CamelCaseNamingConvention.Instance).Build();
-            var c = EncodingUtil.DecodeFromBase64ToString(jsonStr);
-            var obj = deserializer.Deserialize<Dictionary<string, object>>(c);
+            var json = EncodingUtil.DecodeFromBase64ToString(jsonStr);
+            var obj = deserializer.Deserialize<Dictionary<string, object>>(json);
             foreach (var keyValuePair in obj)
             {
                 var key = keyValuePair.Key.Substring(0, 1).ToUpper() + keyValuePair.Key.Substring(1);
@@ -390,7 +388,6 @@ namespace Prometheus.Configuration
                         continue;
                     }
 
-                    ConfigItems.TryGetValue(key, out var item);
                     //保存
                     if (keyValuePair.Value != null)
                     {

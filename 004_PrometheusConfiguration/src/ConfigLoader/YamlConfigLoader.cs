@@ -33,8 +33,7 @@ namespace Prometheus.Configuration.ConfigLoader
             var deserializer = new DeserializerBuilder().WithNamingConvention(CamelCaseNamingConvention.Instance).IgnoreUnmatchedProperties().Build();
             using (var sr = new StreamReader(fs))
             {
-                var temp = deserializer.Deserialize<T>(sr.ReadToEnd());
-                return temp;
+                return deserializer.Deserialize<T>(sr.ReadToEnd());
             }
         }
     }
