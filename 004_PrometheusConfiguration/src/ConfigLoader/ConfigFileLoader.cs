@@ -58,9 +58,9 @@ namespace Prometheus.Configuration.ConfigLoader
             }
         }
 
-        public override void Save(string configItem)
+        public override void Save(string config)
         {
-            var data = System.Text.Encoding.UTF8.GetBytes(configItem);
+            var data = System.Text.Encoding.UTF8.GetBytes(config);
             using (var fs = new FileStream(ConfigPath, FileMode.Create))
             {
                 fs.Write(data, 0, data.Length);
