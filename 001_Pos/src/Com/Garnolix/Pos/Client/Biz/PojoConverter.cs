@@ -24,16 +24,16 @@ namespace Com.Garnolix.Pos.Client.Biz
                 Unit = goods.Unit,
                 SingleRealSaleAmount = goods.SingleRealSaleAmount == null
                     ? 0
-                    : System.Convert.ToDouble(goods.SingleRealSaleAmount),
+                    : Convert.ToDouble(goods.SingleRealSaleAmount),
                 SingleShouldSaleAmount = goods.SingleShouldSaleAmount == null
                     ? 0
-                    : System.Convert.ToDouble(goods.SingleShouldSaleAmount),
-                Quantity = goods.Quantity == null ? 0 : System.Convert.ToDouble(goods.Quantity),
-                TotalAmount = goods.TotalAmount == null ? 0 : System.Convert.ToDouble(goods.TotalAmount),
+                    : Convert.ToDouble(goods.SingleShouldSaleAmount),
+                Quantity = goods.Quantity == null ? 0 : Convert.ToDouble(goods.Quantity),
+                TotalAmount = goods.TotalAmount == null ? 0 : Convert.ToDouble(goods.TotalAmount),
                 ShouldTotalAmount = goods.ShouldSaleAmount == null
                     ? 0
-                    : System.Convert.ToDouble(goods.ShouldSaleAmount),
-                MemberPrice = goods.MemberPrice == null ? 0 : System.Convert.ToDouble(goods.MemberPrice),
+                    : Convert.ToDouble(goods.ShouldSaleAmount),
+                MemberPrice = goods.MemberPrice == null ? 0 : Convert.ToDouble(goods.MemberPrice),
                 IsMemberPrice = goods.IsMemberPrice,
                 ValuationType = IntToEnum((int) goods.ValuationType, FbPosMerchandiseValuationType.ByQuantity),
                 GoodsImage = goods.GoodsImage,
@@ -46,10 +46,10 @@ namespace Com.Garnolix.Pos.Client.Biz
             var res = new FbPosCashierReportDTO
             {
                 RealPayTotalAmount =
-                    entity.RealPayTotalAmount == null ? 0 : System.Convert.ToDouble(entity.RealPayTotalAmount),
+                    entity.RealPayTotalAmount == null ? 0 : Convert.ToDouble(entity.RealPayTotalAmount),
                 ShouldPayTotalAmount = entity.ShouldPayTotalAmount == null
                     ? 0
-                    : System.Convert.ToDouble(entity.ShouldPayTotalAmount),
+                    : Convert.ToDouble(entity.ShouldPayTotalAmount),
                 CashierReportType = IntToEnum((int) entity.CashierReportType, FbPosCashierReportType.Add),
                 CashierPageDiscount = Convert.ToDouble(entity.CashierPageDiscount),
                 CashierPageShowMemberBalanceDiscout = entity.CashierPageShowMemberBalanceDiscout

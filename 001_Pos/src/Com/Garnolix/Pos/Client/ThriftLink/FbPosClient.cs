@@ -111,24 +111,24 @@ namespace Com.Garnolix.Pos.Client.ThriftLink
         /// Maps the entity enum to the Thrift enum one value at a time; any value not listed falls
         /// back to Add. The other converters work the same way, each with its own default value.
         /// </summary>
-        private FbPosCashierReportType ConvertToFbPosCashierReport(Com.Garnolix.Pos.Entity.PosCashierReportType report)
+        private FbPosCashierReportType ConvertToFbPosCashierReport(PosCashierReportType report)
         {
             FbPosCashierReportType fbPosCashierReportType = FbPosCashierReportType.Add;
             switch (report)
             {
-                case Com.Garnolix.Pos.Entity.PosCashierReportType.Add:
+                case PosCashierReportType.Add:
                     fbPosCashierReportType = FbPosCashierReportType.Add;
                     break;
-                case Com.Garnolix.Pos.Entity.PosCashierReportType.Removed:
+                case PosCashierReportType.Removed:
                     fbPosCashierReportType = FbPosCashierReportType.Removed;
                     break;
-                case Com.Garnolix.Pos.Entity.PosCashierReportType.Clear:
+                case PosCashierReportType.Clear:
                     fbPosCashierReportType = FbPosCashierReportType.Clear;
                     break;
-                case Com.Garnolix.Pos.Entity.PosCashierReportType.Modify:
+                case PosCashierReportType.Modify:
                     fbPosCashierReportType = FbPosCashierReportType.Modify;
                     break;
-                case Com.Garnolix.Pos.Entity.PosCashierReportType.AddList:
+                case PosCashierReportType.AddList:
                     fbPosCashierReportType = FbPosCashierReportType.AddList;
                     break;
             }
@@ -137,21 +137,21 @@ namespace Com.Garnolix.Pos.Client.ThriftLink
         /// <summary>
         /// Values other than ByQuantity and ByWeight fall back to ByQuantity.
         /// </summary>
-        private FbPosMerchandiseValuationType ConvertToFbPosMerchandiseValuationType(Com.Garnolix.Pos.Entity.PosMerchandiseValuationType valuationType)
+        private FbPosMerchandiseValuationType ConvertToFbPosMerchandiseValuationType(PosMerchandiseValuationType valuationType)
         {
             FbPosMerchandiseValuationType fbPosMerchandiseValuationType = FbPosMerchandiseValuationType.ByQuantity;
             switch (valuationType)
             {
-                case Com.Garnolix.Pos.Entity.PosMerchandiseValuationType.ByQuantity:
+                case PosMerchandiseValuationType.ByQuantity:
                     fbPosMerchandiseValuationType = FbPosMerchandiseValuationType.ByQuantity;
                     break;
-                case Com.Garnolix.Pos.Entity.PosMerchandiseValuationType.ByWeight:
+                case PosMerchandiseValuationType.ByWeight:
                     fbPosMerchandiseValuationType = FbPosMerchandiseValuationType.ByWeight;
                     break;
             }
             return fbPosMerchandiseValuationType;
         }
-        private FbPosGoodsDTO ConvertToFbPosGoodsDto(Com.Garnolix.Pos.Entity.PosGoods goods)
+        private FbPosGoodsDTO ConvertToFbPosGoodsDto(PosGoods goods)
         {
             return new FbPosGoodsDTO()
             {
@@ -175,7 +175,7 @@ namespace Com.Garnolix.Pos.Client.ThriftLink
         /// Sends one cart change. The DTO carries the amount actually paid plus the goods payload
         /// that fits the change type.
         /// </summary>
-        public void PosCashierReport(Com.Garnolix.Pos.Entity.PosCashierReportEntity entity)
+        public void PosCashierReport(PosCashierReportEntity entity)
         {
             try
             {
@@ -187,12 +187,12 @@ namespace Com.Garnolix.Pos.Client.ThriftLink
                 // AddList sends the whole entity.GoodsList, which must be non-null. Clear sends no
                 // goods. Add, Removed and Modify send the single entity.Goods. For example, a
                 // Clear entity goes out with only RealPayTotalAmount and the type set.
-                if (entity.CashierReportType == Com.Garnolix.Pos.Entity.PosCashierReportType.AddList)
+                if (entity.CashierReportType == PosCashierReportType.AddList)
                 {
                     dto.GoodsList = new List<FbPosGoodsDTO>();
                     entity.GoodsList.ForEach(s => dto.GoodsList.Add(ConvertToFbPosGoodsDto(s)));
                 }
-                else if(entity.CashierReportType != Com.Garnolix.Pos.Entity.PosCashierReportType.Clear)
+                else if(entity.CashierReportType != PosCashierReportType.Clear)
                 {
                     dto.Goods = ConvertToFbPosGoodsDto(entity.Goods);
                 }
@@ -219,15 +219,15 @@ namespace Com.Garnolix.Pos.Client.ThriftLink
         /// <summary>
         /// Unlisted values fall back to Visible.
         /// </summary>
-        private FbPosCurrentTimeReportType ConvertToFbPosCurrentTimeReport(Com.Garnolix.Pos.Entity.PosCurrentTimeReportType report)
+        private FbPosCurrentTimeReportType ConvertToFbPosCurrentTimeReport(PosCurrentTimeReportType report)
         {
             FbPosCurrentTimeReportType fbPosCurrentTimeReportType = FbPosCurrentTimeReportType.Visible;
             switch (report)
             {
-                case Com.Garnolix.Pos.Entity.PosCurrentTimeReportType.Visible:
+                case PosCurrentTimeReportType.Visible:
                     fbPosCurrentTimeReportType = FbPosCurrentTimeReportType.Visible;
                     break;
-                case Com.Garnolix.Pos.Entity.PosCurrentTimeReportType.Hidden:
+                case PosCurrentTimeReportType.Hidden:
                     fbPosCurrentTimeReportType = FbPosCurrentTimeReportType.Hidden;
                     break;
             }
@@ -237,7 +237,7 @@ namespace Com.Garnolix.Pos.Client.ThriftLink
         /// Sends whether the clock is shown, together with the time as a millisecond count from
         /// ConvertDateTimeToLong.
         /// </summary>
-        public void PosCurrentTimeReport(Com.Garnolix.Pos.Entity.PosCurrentTimeReportEntity entity)
+        public void PosCurrentTimeReport(PosCurrentTimeReportEntity entity)
         {
             try
             {
@@ -284,30 +284,30 @@ namespace Com.Garnolix.Pos.Client.ThriftLink
         /// <summary>
         /// Unlisted values fall back to OverTime.
         /// </summary>
-        private FbPosSettlementReportType ConvertToFbPosSettlementReport(Com.Garnolix.Pos.Entity.PosSettlementReportType report)
+        private FbPosSettlementReportType ConvertToFbPosSettlementReport(PosSettlementReportType report)
         {
             FbPosSettlementReportType fbPosSettlementReportType = FbPosSettlementReportType.OverTime;
             switch (report)
             {
-                case Com.Garnolix.Pos.Entity.PosSettlementReportType.Success:
+                case PosSettlementReportType.Success:
                     fbPosSettlementReportType = FbPosSettlementReportType.Success;
                     break;
-                case Com.Garnolix.Pos.Entity.PosSettlementReportType.Fail:
+                case PosSettlementReportType.Fail:
                     fbPosSettlementReportType = FbPosSettlementReportType.Fail;
                     break;
-                case Com.Garnolix.Pos.Entity.PosSettlementReportType.OverTime:
+                case PosSettlementReportType.OverTime:
                     fbPosSettlementReportType = FbPosSettlementReportType.OverTime;
                     break;
-                case Com.Garnolix.Pos.Entity.PosSettlementReportType.Paying:
+                case PosSettlementReportType.Paying:
                     fbPosSettlementReportType = FbPosSettlementReportType.Paying;
                     break;
-                case Com.Garnolix.Pos.Entity.PosSettlementReportType.WaitingForSettlement:
+                case PosSettlementReportType.WaitingForSettlement:
                     fbPosSettlementReportType = FbPosSettlementReportType.WaitingForSettlement;
                     break;
             }
             return fbPosSettlementReportType;
         }
-        public void PosSettlementReport(Com.Garnolix.Pos.Entity.PosSettlementReportEntity entity)
+        public void PosSettlementReport(PosSettlementReportEntity entity)
         {
             try
             {
@@ -340,21 +340,21 @@ namespace Com.Garnolix.Pos.Client.ThriftLink
         /// <summary>
         /// Unlisted values fall back to CloseQRCode.
         /// </summary>
-        private FbPosMemberReportType ConvertToFbPosMemberReport(Com.Garnolix.Pos.Entity.PosMemberReportType report)
+        private FbPosMemberReportType ConvertToFbPosMemberReport(PosMemberReportType report)
         {
             FbPosMemberReportType fbPosMemberReportType = FbPosMemberReportType.CloseQRCode;
             switch (report)
             {
-                case Com.Garnolix.Pos.Entity.PosMemberReportType.InputMemberInfo:
+                case PosMemberReportType.InputMemberInfo:
                     fbPosMemberReportType = FbPosMemberReportType.InputMemberInfo;
                     break;
-                case Com.Garnolix.Pos.Entity.PosMemberReportType.CancelMemberInfo:
+                case PosMemberReportType.CancelMemberInfo:
                     fbPosMemberReportType = FbPosMemberReportType.CancelMemberInfo;
                     break;
-                case Com.Garnolix.Pos.Entity.PosMemberReportType.CloseQRCode:
+                case PosMemberReportType.CloseQRCode:
                     fbPosMemberReportType = FbPosMemberReportType.CloseQRCode;
                     break;
-                case Com.Garnolix.Pos.Entity.PosMemberReportType.ShowQRCode:
+                case PosMemberReportType.ShowQRCode:
                     fbPosMemberReportType = FbPosMemberReportType.ShowQRCode;
                     break;
             }
@@ -363,7 +363,7 @@ namespace Com.Garnolix.Pos.Client.ThriftLink
         /// <summary>
         /// Sends the member's QR string, name, phone and balance; a null balance is sent as 0.
         /// </summary>
-        public void PosMemberReport(Com.Garnolix.Pos.Entity.PosMemberReportEntity entity)
+        public void PosMemberReport(PosMemberReportEntity entity)
         {
             try
             {
@@ -396,15 +396,15 @@ namespace Com.Garnolix.Pos.Client.ThriftLink
         /// <summary>
         /// Unlisted values fall back to Open.
         /// </summary>
-        private FbPosDisplayImageReportType ConvertToFbPosDisplayImageReportType(Com.Garnolix.Pos.Entity.PosDisplayImageReportType report)
+        private FbPosDisplayImageReportType ConvertToFbPosDisplayImageReportType(PosDisplayImageReportType report)
         {
             FbPosDisplayImageReportType fbPosDisplayImageReportType = FbPosDisplayImageReportType.Open;
             switch (report)
             {
-                case Com.Garnolix.Pos.Entity.PosDisplayImageReportType.Close:
+                case PosDisplayImageReportType.Close:
                     fbPosDisplayImageReportType = FbPosDisplayImageReportType.Close;
                     break;
-                case Com.Garnolix.Pos.Entity.PosDisplayImageReportType.Open:
+                case PosDisplayImageReportType.Open:
                     fbPosDisplayImageReportType = FbPosDisplayImageReportType.Open;
                     break;
             }
@@ -414,7 +414,7 @@ namespace Com.Garnolix.Pos.Client.ThriftLink
         /// Sends the advertising image list and carousel settings; a null SwiperSpeed becomes 0 and
         /// any other value is converted with Convert.ToInt32.
         /// </summary>
-        public void PosDisplayImageReport(Com.Garnolix.Pos.Entity.PosDisplayImageReportEntity entity)
+        public void PosDisplayImageReport(PosDisplayImageReportEntity entity)
         {
             try
             {
