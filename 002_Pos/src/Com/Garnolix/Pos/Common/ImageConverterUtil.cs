@@ -29,16 +29,16 @@ namespace Com.Garnolix.Pos.Common
             return wpfBitmap;
         }
 
-        public static System.Windows.Media.Imaging.BitmapSource ChangeBitmapToBitmapSource(Bitmap bmp)
+        public static BitmapSource ChangeBitmapToBitmapSource(Bitmap bmp)
         {
-            System.Windows.Media.Imaging.BitmapSource source;
+            BitmapSource source;
             var hBitmap = System.IntPtr.Zero;
             try
             {
                 hBitmap = bmp.GetHbitmap();
                 source = Imaging.CreateBitmapSourceFromHBitmap(hBitmap, System.IntPtr.Zero,
-                System.Windows.Int32Rect.Empty,
-                System.Windows.Media.Imaging.BitmapSizeOptions.FromEmptyOptions());
+                Int32Rect.Empty,
+                BitmapSizeOptions.FromEmptyOptions());
             }
             catch
             {
@@ -54,10 +54,10 @@ namespace Com.Garnolix.Pos.Common
 
         public ImageSource ChangeIconToImageSource(Icon icon)
         {
-            return System.Windows.Interop.Imaging.CreateBitmapSourceFromHIcon(
+            return Imaging.CreateBitmapSourceFromHIcon(
                 icon.Handle, 
-                System.Windows.Int32Rect.Empty,
-                System.Windows.Media.Imaging.BitmapSizeOptions.FromEmptyOptions());
+                Int32Rect.Empty,
+                BitmapSizeOptions.FromEmptyOptions());
         }
 
         /// <summary>
